@@ -105,7 +105,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static global::ArenaHandle* AssignAjhBufferRef(global::ArenaHandle* a, global::ArenaHandle* source)
     {
-        AddRefCounter((OdRefCounter*)(*(long*)source - 16));
+        IncrementRefCounter((OdRefCounter*)(*(long*)source - 16));
         ReleaseArenaBufferRef((OdRefCounter*)(*(long*)a - 16));
         *(long*)a = *(long*)source;
         return a;
@@ -158,7 +158,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static global::CacheHandle* AssignAjiBufferRef(global::CacheHandle* a, global::CacheHandle* source)
     {
-        AddRefCounter((OdRefCounter*)(*(long*)source - 16));
+        IncrementRefCounter((OdRefCounter*)(*(long*)source - 16));
         ReleaseCacheBufferRef((OdRefCounter*)(*(long*)a - 16));
         *(long*)a = *(long*)source;
         return a;
@@ -219,7 +219,7 @@ internal unsafe partial class Module1
     {
         if (_Count > 0x666666666666666L)
         {
-            ThrowLengthError();
+            ThrowLengthError(null);
         }
 
         ulong num = _Count * 40;
@@ -230,7 +230,7 @@ internal unsafe partial class Module1
         }
         else if (num != 0L)
         {
-            ptr = @new(num);
+            ptr = @new(num, null);
         }
         else
         {
@@ -247,12 +247,12 @@ internal unsafe partial class Module1
 
     internal static void ReleaseAjiBufferBlock(global::CacheHandle.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static void ReleaseAjhBufferBlock(global::ArenaHandle.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static global::ArenaHandle.Buffer* GetAjhBufferHeader(global::ArenaHandle* a)
@@ -284,7 +284,7 @@ internal unsafe partial class Module1
     {
         // The header is read 16 bytes before the data pointer, the same layout used by the release
         // and assign helpers.
-        return GetRefCount((OdRefCounter*)(*(long*)a - 16)) > 1;
+        return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
     internal static void DestroyTfRange(global::Clipper.ClipVertex3d* objects, uint numObjects)
@@ -298,7 +298,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAjiShared(global::CacheHandle* a)
     {
-        return GetRefCount((OdRefCounter*)(*(long*)a - 16)) > 1;
+        return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
     internal static void DestroyTeRange(global::Clipper.ClipVertex2d* objects, uint numObjects)
@@ -531,7 +531,7 @@ internal unsafe partial class Module1
 
     internal static void AssignStringElement(global::std.VectorIterator* __unnamed000, global::OdString* _Ptr, global::OdString* a)
     {
-        CopyConstructOdString(_Ptr, a);
+        ConstructOdString(_Ptr, a);
     }
 
     internal static void AssignArrayPointerFrom(global::std.NativeBlock40Layout57** _Obj, global::std.NativeBlock40Layout57** a)
@@ -591,7 +591,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseAcyBufferBlock(global::VioletCrank.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static double* GetDoublePointer(global::VioletCrank* a)
@@ -604,14 +604,9 @@ internal unsafe partial class Module1
         return oddbDwgClassMapDesc(64);
     }
 
-    internal static OdDbObject* GetDbObject(global::NativeBlock084* a)
-    {
-        return (OdDbObject*)(*(long*)a);
-    }
-
     internal static void ReleaseFwBufferBlock(global::RouteStamp.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static OdDbDatabase* GetDbDatabase(global::NativeBlock038* a)
@@ -632,13 +627,13 @@ internal unsafe partial class Module1
     {
         void* ptr = (void*)(*(long*)source);
         *(long*)a = (long)ptr;
-        AddRefCounter((OdRefCounter*)((long)ptr - 16));
+        IncrementRefCounter((OdRefCounter*)((long)ptr - 16));
         return a;
     }
 
     internal static void ReleaseSwBufferBlock(global::JobReceipt.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static void DestroyDbStubRange(OdDbStub** A_0, uint A_1)
@@ -689,7 +684,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseUrBufferBlock(global::SignalRoot.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static global::JobReceipt.Buffer* GetSwBufferHeader(global::JobReceipt* a)
@@ -699,7 +694,7 @@ internal unsafe partial class Module1
 
     internal static OdGeVector3d* TransformVector3d(OdGeVector3d* a, OdGeMatrix3d* xfm)
     {
-        TransformVectorBy(a, xfm);
+        TransformVector(a, xfm);
         return a;
     }
 
@@ -718,7 +713,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseFsBufferBlock(global::YarrowBinder.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static global::YarrowBinder.Buffer* GetFsBufferHeader(global::YarrowBinder* a)
@@ -728,7 +723,7 @@ internal unsafe partial class Module1
 
     internal static OdGePoint3d* TransformPoint3d(OdGePoint3d* a, OdGeMatrix3d* xfm)
     {
-        TransformPointBy(a, xfm);
+        TransformPoint(a, xfm);
         return a;
     }
 
@@ -811,7 +806,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAcyShared(global::VioletCrank* a)
     {
-        return GetRefCount((OdRefCounter*)(*(long*)a - 16)) > 1;
+        return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1216,7 +1211,7 @@ internal unsafe partial class Module1
 
     internal static void ReleaseAfxBufferBlock(global::VaultNonce.Buffer* a)
     {
-        AddRefCounter((OdRefCounter*)a);
+        IncrementRefCounter((OdRefCounter*)a);
     }
 
     internal static global::std.IntPair8* PassThroughAlo(global::std.IntPair8* _Val)
@@ -1342,7 +1337,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsFwShared(global::RouteStamp* a)
     {
-        return GetRefCount((OdRefCounter*)(*(long*)a - 16)) > 1;
+        return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
     internal static global::std.ListAllocator* CastToAdzFromAga(global::std.ListAllocatorHolder* a)
@@ -1362,7 +1357,7 @@ internal unsafe partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsAfxShared(global::VaultNonce* a)
     {
-        return GetRefCount((OdRefCounter*)(*(long*)a - 16)) > 1;
+        return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
     internal static void DestroyPoint2dRange(OdGePoint2d* objects, uint numObjects)

@@ -7,6 +7,11 @@ using System.Security;
 internal unsafe partial class Module1
 {
 /// <summary>
+/// The host's native runtime, which is not shipped here. The imports below without a library of
+/// their own are resolved from it.
+/// </summary>
+internal const string HostRuntime = "HostRuntime.dll";
+/// <summary>
 /// FixedAddressValueType keeps this static at one address for its whole lifetime, so native code
 /// may hold a pointer to it. The same attribute on the fields below serves the same purpose.
 /// </summary>
@@ -42,6 +47,7 @@ internal static int ExitListCount;
 internal static ulong __exit_list_size_app_domain;
 [FixedAddressValueType]
 internal static delegate*<void>* __onexitbegin_app_domain;
+internal static OdRxModule* ModuleObject;
 
 /// <summary>
 /// Pointers encoded with EncodePointer only become usable again after DecodePointer in the same
@@ -64,15 +70,15 @@ public static extern void* EncodePointer(void* _Ptr);
 /// <summary>
 /// Copies and destroys of exception data must be paired, so each copy is destroyed exactly once.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void __std_exception_destroy(__std_exception_data* data);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void __std_exception_copy(__std_exception_data* source, __std_exception_data* target);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdRxClass* oddbDwgClassMapDesc(ushort classId);
@@ -80,21 +86,21 @@ internal static extern OdRxClass* oddbDwgClassMapDesc(ushort classId);
 /// Built from the class the object has and the class that was expected, when a cast between the two
 /// fails.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdError_NotThatKindOfClass* ConstructNotThatKindOfClassError(OdError_NotThatKindOfClass* self, OdRxClass* objectClass, OdRxClass* expectedClass);
 /// <summary>
 /// Never returns.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void _invalid_parameter_noinfo_noreturn();
 /// <summary>
 /// Never returns. Nothing after the call runs.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
@@ -109,7 +115,7 @@ internal static extern OdRefCounter* AssignRefCounter(OdRefCounter* self, int va
 /// Memory from odrxAlloc goes back through odrxFree. The other allocators here keep their own
 /// blocks.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* odrxAlloc(ulong size);
@@ -122,26 +128,26 @@ internal static extern int DecrementRefCounter(OdRefCounter* self);
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int GetRefCounterValue(OdRefCounter* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern Geometry._StoredPoint* CopyStoredPoint(Geometry._StoredPoint* self, Geometry._StoredPoint* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+internal static extern NPC._StoredPoint* CopyStoredPoint(NPC._StoredPoint* self, NPC._StoredPoint* source);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyOdString(OdString* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern CXStringW* ConstructWideString(CXStringW* self, char* text);
 /// <summary>
 /// Overwrites a string that already exists. Call ConstructOdString for raw storage.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdString* AssignOdStringFromChars(OdString* self, ushort* text);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void FreeOdStringData(OdString* self);
@@ -149,31 +155,31 @@ internal static extern void FreeOdStringData(OdString* self);
 /// Makes the buffer private to this string before it is modified, so other strings sharing the
 /// buffer keep their text.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void PrepareOdStringForWrite(OdString* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void odrxFree(void* memory);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdError* ConstructOdError(OdError* self, OdResult result);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyWideString(CXStringW* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void __CxxUnregisterExceptionObject(void* storage, int rethrow);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int __CxxQueryExceptionSize();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int __CxxDetectRethrow(void* exceptionPointers);
@@ -181,15 +187,15 @@ internal static extern int __CxxDetectRethrow(void* exceptionPointers);
 /// storage must be at least __CxxQueryExceptionSize bytes. Every successful register needs a
 /// matching unregister with the same storage.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjectives, void* buildObject);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern Geometry.reg.iMultiRegistrator* GetMultiRegistrator();
@@ -198,62 +204,62 @@ internal static extern Geometry.reg.iMultiRegistrator* GetMultiRegistrator();
 /// bufferLength of 0 returns the bytes needed without writing anything. 0 otherwise means failure.
 /// For UTF-8, defaultChar and usedDefaultChar must both be null.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int WideCharToMultiByte(uint codePage, uint flags, char* wideText, int wideLength, sbyte* buffer, int bufferLength, sbyte* defaultChar, int* usedDefaultChar);
 /// <summary>
 /// The source and destination may overlap, and count is in bytes, not elements.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* memmove(void* destination, void* source, ulong count);
 /// <summary>
 /// Never returns. It throws with the given message.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void ThrowLengthError(sbyte* message);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern IHelpService* Get_IHelpService();
 /// <summary>
 /// Each reactor constructed here needs one DestroyEditorReactor on the same storage.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern HostEditorReactor* ConstructEditorReactor(HostEditorReactor* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyEditorReactor(HostEditorReactor* self);
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern Graphics.Material* CopyMaterial(Graphics.Material* self, Graphics.Material* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern double GetPlaneOffset(Geometry.PlaneFeature* plane);
 /// <summary>
 /// Read the value back with the getter of the same width as it was written with.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void SetResBufInt16(OdResBuf* resBuf, short value);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern NativeBlock124* InitializeNativeBlock124(NativeBlock124* self, int value);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void SetResBufInt32(OdResBuf* resBuf, int value);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern IHeap* Mem_DefaultHeap(ulong size);
@@ -261,10 +267,10 @@ internal static extern IHeap* Mem_DefaultHeap(ulong size);
 /// Unlike CopyStoredPoint, self must already hold a constructed point, because its old contents are
 /// replaced.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern Geometry._StoredPoint* AssignStoredPoint(Geometry._StoredPoint* self, Geometry._StoredPoint* source);
+internal static extern NPC._StoredPoint* AssignStoredPoint(NPC._StoredPoint* self, NPC._StoredPoint* source);
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdRefCounter* ConstructRefCounter(OdRefCounter* self, int value);
@@ -273,20 +279,20 @@ internal static extern OdRefCounter* ConstructRefCounter(OdRefCounter* self, int
 /// pick up stray bytes as true. Every bool return and parameter below uses the same mapping for
 /// this reason.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool IsClippingEmpty(Geometry.Clipping* clipping);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern double GetMatrixScale(OdGeMatrix3d* matrix);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdResult TransformEntity(OdDbEntity* entity, OdGeMatrix3d* transform);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeMatrix3d* CopyMatrix(OdGeMatrix3d* self, OdGeMatrix3d* source);
@@ -294,7 +300,7 @@ internal static extern OdGeMatrix3d* CopyMatrix(OdGeMatrix3d* self, OdGeMatrix3d
 /// size is in characters. A path that doesn't fit comes back cut short with a return equal to size,
 /// so that value means the buffer was too small.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern uint GetModuleFileNameW(HINSTANCE__* module, char* fileName, uint size);
@@ -302,38 +308,38 @@ internal static extern uint GetModuleFileNameW(HINSTANCE__* module, char* fileNa
 /// Stored object points are moved with a matrix of their own. Passing the same matrix given to
 /// TransformEntity keeps them on the objects they were taken from.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool TransformObjectPoints(Geometry.RegistrationObjectPointsRepository* repository, OdGeMatrix3d* transform);
+internal static extern bool TransformObjectPoints(NPC.RegistrationObjectPointsRepository* repository, OdGeMatrix3d* transform);
 /// <summary>
 /// Passing false restores an erased object instead of erasing it.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdResult EraseObject(OdDbObject* dbObject, [MarshalAs(UnmanagedType.U1)] bool erase);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void SetActiveViewportId(OdDbViewportTable* table, OdDbObjectId viewportId);
 /// <summary>
 /// result receives a new string, and left and right are left unchanged.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdString* ConcatOdStrings(OdString* result, OdString* left, OdString* right);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetViewportTableId(OdDbDatabase* database, OdDbObjectId* result);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void EmptyWideString(CXStringW* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int LoadWideString(CXStringW* self, void* module, uint resourceId);
@@ -341,54 +347,54 @@ internal static extern int LoadWideString(CXStringW* self, void* module, uint re
 /// Builds a copy in raw storage. AssignWideString is for a string that already exists, and each
 /// constructed string needs one DestroyWideString.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern CXStringW* ConstructWideString(CXStringW* self, CXStringW* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern Geometry.Clipping* AssignClipping(Geometry.Clipping* self, Geometry.Clipping* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern Geometry.Clipping* AssignClipping(Geometry.Clipping* self, Geometry.Clipping_Element* element);
+internal static extern Geometry.Clipping* AssignClipping(Geometry.Clipping* self, NPC.Clipping_Element* element);
 /// <summary>
 /// With isReference 0 a failed cast returns null. With a nonzero isReference it throws instead, so
 /// callers that test for null must pass 0.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* __RTDynamicCast(void* inptr, int VfDelta, void* SrcType, void* TargetType, int isReference);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern Geometry.Clipping_Element* ConstructClippingElement(Geometry.Clipping_Element* self, Geometry.Clipping_Element* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+internal static extern NPC.Clipping_Element* ConstructClippingElement(NPC.Clipping_Element* self, NPC.Clipping_Element* source);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern Geometry.Clipping_Element* ConstructClippingElement(Geometry.Clipping_Element* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+internal static extern NPC.Clipping_Element* ConstructClippingElement(NPC.Clipping_Element* self);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern Graphics.SurfaceParamState* CopySurfaceParamState(Graphics.SurfaceParamState* self, Graphics.SurfaceParamState* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern Graphics.Light* CopyLight(Graphics.Light* self, Graphics.Light* source);
 /// <summary>
 /// A vector shorter than the tolerance can't be given a direction, so its result has to be checked.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeVector3d* NormalizeVector(OdGeVector3d* vector, OdGeTol* tolerance);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyGeEntity2d(OdGeEntity2d* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeBoundBlock3d* ConstructBoundBlock(OdGeBoundBlock3d* self, OdGeBoundBlock3d* source);
@@ -396,17 +402,17 @@ internal static extern OdGeBoundBlock3d* ConstructBoundBlock(OdGeBoundBlock3d* s
 /// The overload that takes status can report degenerate input, such as a zero-length vector,
 /// separately from a plain not-parallel answer.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool IsParallelTo(OdGeVector3d* vector, OdGeVector3d* other, OdGeTol* tolerance);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool IsParallelTo(OdGeVector3d* vector, OdGeVector3d* other, OdGeTol* tolerance, OdGe.ErrorCondition* status);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeEntity3d* TransformGeEntity(OdGeEntity3d* entity, OdGeMatrix3d* transform);
@@ -414,42 +420,42 @@ internal static extern OdGeEntity3d* TransformGeEntity(OdGeEntity3d* entity, OdG
 /// After a transform a bound block can be a slanted box. Passing true replaces it with the
 /// axis-aligned box that encloses it, which is never smaller.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeBoundBlock3d* SetBoundBlockToBox(OdGeBoundBlock3d* block, [MarshalAs(UnmanagedType.U1)] bool toBox);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeBoundBlock3d* ConstructBoundBlock(OdGeBoundBlock3d* self, OdGePoint3d* first, OdGePoint3d* second);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool IsBoundBlockDisjoint(OdGeBoundBlock3d* block, OdGeBoundBlock3d* other, OdGeTol* tolerance);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeBoundBlock2d* ConstructBoundBlock2d(OdGeBoundBlock2d* self, OdGePoint2d* first, OdGePoint2d* second);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool IsBoundBlock2dDisjoint(OdGeBoundBlock2d* block, OdGeBoundBlock2d* other);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void GetBoundBlockExtents(OdGeBoundBlock3d* block, OdGePoint3d* minPoint, OdGePoint3d* maxPoint);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool BoundBlockContains(OdGeBoundBlock3d* block, OdGePoint3d* point, OdGeTol* tolerance);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGePoint2d* MultiplyMatrixPoint2d(OdGePoint2d* result, OdGeMatrix2d* matrix, OdGePoint2d* point);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeMatrix2d* ConstructMatrix2d(OdGeMatrix2d* self);
@@ -458,15 +464,15 @@ internal static extern OdGeMatrix2d* ConstructMatrix2d(OdGeMatrix2d* self);
 /// Inverting it goes the other way. With origin (10, 5) and unit axes, the inverse sends (12, 5) to
 /// (2, 0).
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeMatrix2d* SetMatrix2dCoordSystem(OdGeMatrix2d* matrix, OdGePoint2d* origin, OdGeVector2d* xAxis, OdGeVector2d* yAxis);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGePoint3d* GetBoundBlockBasePoint(OdGeBoundBlock3d* block, OdGePoint3d* result);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGePoint3d* GetBoundBlockEndPoint(OdGeBoundBlock3d* block, OdGePoint3d* result);
@@ -474,39 +480,39 @@ internal static extern OdGePoint3d* GetBoundBlockEndPoint(OdGeBoundBlock3d* bloc
 /// A block that isn't an axis-aligned box is described by GetBoundBlockFrame, as a base point and
 /// three side vectors, and not by its extents.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool IsBoundBlockBox(OdGeBoundBlock3d* block);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void GetBoundBlockFrame(OdGeBoundBlock3d* block, OdGePoint3d* basePoint, OdGeVector3d* side1, OdGeVector3d* side2, OdGeVector3d* side3);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyMetafileHolder(OdGsEntityNode.MetafileHolder* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void TransformVector(OdGeVector3d* vector, OdGeMatrix3d* transform);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdString* ConstructOdString(OdString* self, OdString* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void TransformPoint(OdGePoint3d* point, OdGeMatrix3d* transform);
 /// <summary>
 /// The matrix is inverted in place, and the returned pointer is the same matrix.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeMatrix2d* InvertMatrix2d(OdGeMatrix2d* matrix);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdRxClass* GetEntityClassDesc();
@@ -514,23 +520,23 @@ internal static extern OdRxClass* GetEntityClassDesc();
 /// The handle isn't reference-counted, so it must not be freed. A null name gives the handle of the
 /// process executable.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern HINSTANCE__* GetModuleHandleA(sbyte* moduleName);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int GetResBufInt32(OdResBuf* resBuf);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern short GetResBufInt16(OdResBuf* resBuf);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdString* AssignOdString(OdString* self, OdString* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdString* ConstructOdString(OdString* self, char* text);
@@ -538,15 +544,15 @@ internal static extern OdString* ConstructOdString(OdString* self, char* text);
 /// Switches an object that is open for read to write. DowngradeOpen returns it to read, and the two
 /// calls should balance.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void UpgradeOpen(OdDbObject* dbObject);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DowngradeOpen(OdDbObject* dbObject);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdError_InvalidIndex* ConstructInvalidIndexError(OdError_InvalidIndex* self);
@@ -554,7 +560,7 @@ internal static extern OdError_InvalidIndex* ConstructInvalidIndexError(OdError_
 /// Takes the old size as well as the new one, so the caller must pass the size the block was
 /// actually allocated with.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* odrxRealloc(void* memory, ulong newSize, ulong oldSize);
@@ -562,80 +568,80 @@ internal static extern void* odrxRealloc(void* memory, ulong newSize, ulong oldS
 /// With openErased false, an erased object doesn't open. The caller owns the result storage and
 /// reads the opened pointer from it.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern NativeBlock084* OpenObject(OdDbObjectId* objectId, NativeBlock084* result, OdDb.OpenMode openMode, [MarshalAs(UnmanagedType.U1)] bool openErased);
 /// <summary>
 /// Changes made while recording is off are left out of undo, so they can't be rolled back with it.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DisableUndoRecording(OdDbObject* dbObject, [MarshalAs(UnmanagedType.U1)] bool disable);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyGeEntity3d(OdGeEntity3d* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void ReleaseRxObject(OdRxObject* rxObject);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdError* ConstructOdError(OdError* self, OdError* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyOdError(OdError* self);
 /// <summary>
 /// Returns 0 when both types are the same, in the manner of strcmp, not true for equal.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int __std_type_info_compare(__std_type_info_data* left, __std_type_info_data* right);
 /// <summary>
 /// exit runs the registered exit callbacks before the process ends. abort and terminate skip them.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void exit(int exitCode);
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* This_GetInstance();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern CXStringW* AssignWideString(CXStringW* self, CXStringW* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern HINSTANCE__* GetModuleHandleW(char* moduleName);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void StepProgressBar(ProgressBar* progressBar);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool AreObjectIdsEqual(OdDbObjectId* left, OdDbObjectId* right);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdRxClass* GetViewportTableRecordClassDesc();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGiDrawable* AddDrawableReference(OdGiDrawable* drawable);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void StopProgressBar(ProgressBar* progressBar);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
@@ -646,7 +652,7 @@ internal static extern bool DefineTransformParams(double* parameters, int pointC
 /// and has to agree with what sourcePoints and targetPoints hold. The bool result has to be checked
 /// before matrix is read.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
@@ -655,11 +661,11 @@ internal static extern bool DefineAffineParams(double* parameters, int pointCoun
 /// total is the number of steps StepProgressBar is expected to take. Every StartProgressBar needs a
 /// matching StopProgressBar, including on error paths, or the bar stays on screen.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void StartProgressBar(ProgressBar* progressBar, char* caption, uint total, enumProgressType progressType);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern ProgressBar* ConstructProgressBar(ProgressBar* self);
@@ -667,19 +673,19 @@ internal static extern ProgressBar* ConstructProgressBar(ProgressBar* self);
 /// Call getIsolationState first and keep the result. setIsolationState can then restore the view as
 /// it was before isolating.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void IsolateObjects(HostApDocument* document, RouteStamp* objectIds);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern IsolationStateData* getIsolationState(IsolationStateData* result, HostApDocument* document);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetNamedObjectsDictionaryId(OdDbDatabase* database, OdDbObjectId* result);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
@@ -688,23 +694,23 @@ internal static extern bool setIsolationState(HostApDocument* document, Isolatio
 /// These set the view in the record's two-dimensional display coordinates, not in world
 /// coordinates.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void SetViewCenterPoint(OdDbViewportTableRecord* record, OdGePoint2d* point);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void SetViewLowerLeftCorner(OdDbViewportTableRecord* record, OdGePoint2d* point);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetActiveViewportId(OdDbViewportTable* table, OdDbObjectId* result);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbHostAppServices* GetHostAppServices(OdDbDatabase* database);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetDictionaryEntry(OdDbDictionary* dictionary, OdDbObjectId* result, OdString* key);
@@ -713,48 +719,48 @@ internal static extern OdDbObjectId* GetDictionaryEntry(OdDbDictionary* dictiona
 /// produced it and how closely it matched. Keep this argument list in step with
 /// LoadRegistrationTransformation.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool SaveRegistrationTransformation(Geometry.RegistrationTransformationRepository* repository, [MarshalAs(UnmanagedType.U1)] bool isAffine, OdGeMatrix3d* transform, double error);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+internal static extern bool SaveRegistrationTransformation(NPC.RegistrationTransformationRepository* repository, [MarshalAs(UnmanagedType.U1)] bool isAffine, OdGeMatrix3d* transform, double error);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetModelSpaceId(OdDbObjectId* result, OdDbDatabase* database);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetPaperSpaceId(OdDbObjectId* result, OdDbDatabase* database);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdRxClass* GetDictionaryClassDesc();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool SaveObjectPoints(Geometry.RegistrationObjectPointsRepository* repository, ScopeTicket* points);
+internal static extern bool SaveObjectPoints(NPC.RegistrationObjectPointsRepository* repository, ScopeTicket* points);
 /// <summary>
 /// Output-only mirror of SaveRegistrationTransformation. isAffine, transform and error are written
 /// through the pointers, so the caller supplies storage for all three. Read them only when this
 /// returns true.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool LoadRegistrationTransformation(Geometry.RegistrationTransformationRepository* repository, bool* isAffine, OdGeMatrix3d* transform, double* error);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+internal static extern bool LoadRegistrationTransformation(NPC.RegistrationTransformationRepository* repository, bool* isAffine, OdGeMatrix3d* transform, double* error);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetLayerZeroId(OdDbObjectId* result, OdDbDatabase* database);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool LoadObjectPoints(Geometry.RegistrationObjectPointsRepository* repository, ScopeTicket* points);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+internal static extern bool LoadObjectPoints(NPC.RegistrationObjectPointsRepository* repository, ScopeTicket* points);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetCurrentLayerId(OdDbObjectId* result, OdDbDatabase* database);
@@ -762,22 +768,22 @@ internal static extern OdDbObjectId* GetCurrentLayerId(OdDbObjectId* result, OdD
 /// bufferSize counts characters, not bytes, and radix must lie between 2 and 36. A nonzero return
 /// means nothing usable was written.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int _i64tow_s(long value, char* buffer, ulong bufferSize, int radix);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void SetColorMethod(uint* color, OdCmEntityColor.ColorMethod colorMethod);
 /// <summary>
 /// An object with no extension dictionary yields a null id.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetExtensionDictionaryId(OdDbObject* dbObject, OdDbObjectId* result);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* SetDictionaryEntry(OdDbDictionary* dictionary, OdDbObjectId* result, OdString* key, OdDbObject* value);
@@ -785,11 +791,11 @@ internal static extern OdDbObjectId* SetDictionaryEntry(OdDbDictionary* dictiona
 /// With status, a missing key can be told apart from other errors. Without it, a missing key just
 /// yields a null id, so test the result with IsObjectIdNull.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetDictionaryEntry(OdDbDictionary* dictionary, OdDbObjectId* result, OdString* key, OdResult* status);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetLayerTableId(OdDbDatabase* database, OdDbObjectId* result);
@@ -797,11 +803,11 @@ internal static extern OdDbObjectId* GetLayerTableId(OdDbDatabase* database, OdD
 /// Read the extents only after this returns success. An entity without measurable geometry can fail
 /// and leave them untouched.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdResult GetEntityExtents(OdDbEntity* entity, OdGeExtents3d* extents);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
@@ -809,35 +815,35 @@ internal static extern bool IsLayerFrozen(OdDbLayerTableRecord* layer);
 /// <summary>
 /// Layer usage flags are only current after this has run over the whole table.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void GenerateLayerUsageData(OdDbLayerTable* layerTable);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool AreObjectIdsDifferent(OdDbObjectId* left, OdDbObjectId* right);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbObjectId* GetEntityLayerId(OdDbEntity* entity, OdDbObjectId* result);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdRxClass* GetLayerTableRecordClassDesc();
 /// <summary>
 /// iterType picks the order in which entries are visited.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern NativeBlock042* CreateDictionaryIterator(OdDbDictionary* dictionary, NativeBlock042* result, OdRx.DictIterType iterType);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdError* ConstructOdError(OdError* self, OdString* message);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdString* ConstructOdString(OdString* self, sbyte* text, OdCodePageId codePage);
@@ -845,18 +851,18 @@ internal static extern OdString* ConstructOdString(OdString* self, sbyte* text, 
 /// The result stays an axis-aligned box around the transformed corners, so rotation can enlarge it.
 /// A 1 by 1 square turned 45 degrees comes back about 1.414 wide and 1.414 high.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void TransformExtents(OdGeExtents3d* extents, OdGeMatrix3d* transform);
 /// <summary>
 /// A viewport record with no graphics view attached yields null.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGsView* GetGsView(OdDbViewportTableRecord* record);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeMatrix3d* SetMatrixTranslation(OdGeMatrix3d* matrix, OdGeVector3d* offset);
@@ -864,47 +870,47 @@ internal static extern OdGeMatrix3d* SetMatrixTranslation(OdGeMatrix3d* matrix, 
 /// Matrix products don't commute. result is left times right, so for a point the right matrix acts
 /// first. Swapping the two arguments applies the steps in the other order.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void MultiplyMatrices(OdGeMatrix3d* result, OdGeMatrix3d* left, OdGeMatrix3d* right);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdDbHandle* GetObjectHandle(OdDbObjectId* objectId);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern NcGiViewportDraw* ConstructViewportDraw(NcGiViewportDraw* self, OdGiViewportDraw* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DestroyViewportDraw(NcGiViewportDraw* self);
 /// <summary>
 /// Push and Pop must balance within one draw, or later drawing inherits the wrong state.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void PushViewportDrawState(NcGiViewportDraw* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void PopViewportDrawState(NcGiViewportDraw* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void FlushViewportDraw(NcGiViewportDraw* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
 internal static extern bool IsObjectIdNull(OdDbObjectId* objectId);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdRxClass* GetXrecordClassDesc();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeMatrix3d* ConstructIdentityMatrix(OdGeMatrix3d* self);
@@ -924,40 +930,40 @@ internal static extern void DestroyAtlComModule(ATL.CAtlComModule* self);
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void TermAtlComModule(ATL.CAtlComModule* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern ATL.AtlWinModuleData* ConstructAtlWinModule(ATL.AtlWinModuleData* self);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* GetProcessHeap();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void DeleteCriticalSection(_RTL_CRITICAL_SECTION* criticalSection);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void free(void* memory);
 /// <summary>
 /// Fails while windows of that class still exist.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int UnregisterClassW(char* className, HINSTANCE__* instance);
 /// <summary>
 /// The heap returned by GetProcessHeap must never be passed here.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int HeapDestroy(void* heap);
 /// <summary>
 /// Blocks from HeapAlloc go back through HeapFree on the same heap, not through free or odrxFree.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* HeapAlloc(void* heap, uint flags, ulong size);
@@ -965,11 +971,11 @@ internal static extern void* HeapAlloc(void* heap, uint flags, ulong size);
 /// argumentCount can be at most 15, and arguments must point to that many values, or to nothing
 /// when it is 0.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void RaiseException(uint exceptionCode, uint exceptionFlags, uint argumentCount, ulong* arguments);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void AfxThrowMemoryException();
@@ -977,18 +983,18 @@ internal static extern void AfxThrowMemoryException();
 /// On failure this returns null and leaves the old block valid. Storing the result straight over
 /// the only pointer would lose the old block.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* HeapReAlloc(void* heap, uint flags, void* memory, ulong size);
 /// <summary>
 /// Counts bytes without the terminator. A null string gives 0.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern uint SysStringByteLen(char* text);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void AfxThrowOleException(int hresult);
@@ -996,19 +1002,19 @@ internal static extern void AfxThrowOleException(int hresult);
 /// length counts bytes, and a terminator is added beyond it. With null text the bytes are left
 /// uninitialised.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern char* SysAllocStringByteLen(sbyte* text, uint length);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern OdGeSphere* CopySphere(OdGeSphere* self, OdGeSphere* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern uint GetLastError();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void __ExceptionPtrDestroy(void* exceptionPtr);
@@ -1016,22 +1022,22 @@ internal static extern void __ExceptionPtrDestroy(void* exceptionPtr);
 /// The destination is cleared before the copy, so it must already hold a valid VARIANT, even an
 /// empty one.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int VariantCopy(tagVARIANT* destination, tagVARIANT* source);
 /// <summary>
 /// A failure returns the all-ones value, not 0, so compare against that before using the size.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern ulong HeapSize(void* heap, uint flags, void* memory);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void __ExceptionPtrCopy(void* destination, void* source);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int HeapFree(void* heap, uint flags, void* memory);
@@ -1041,7 +1047,7 @@ internal static extern void* _getFiberPtrId();
 /// <summary>
 /// Runs the same cleanup as exit but leaves the process running.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void _cexit();
@@ -1049,11 +1055,11 @@ internal static extern void _cexit();
 /// The value is in milliseconds. 0 gives up the rest of the current time slice without a fixed
 /// wait.
 /// </summary>
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void Sleep(uint milliseconds);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void abort();
@@ -1064,19 +1070,19 @@ internal static extern void abort();
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void __security_init_cookie();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void** __current_exception_context();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void terminate();
-[DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void** __current_exception();
@@ -1096,4 +1102,356 @@ internal static extern void _Init_thread_unlock();
 [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void _Init_thread_lock();
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ClearRegistrationContextEx();
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern OdRxModule* CreateRegistrationModule(long instance);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void* AllocateAligned(ulong size);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern OdError* AssignOdError(OdError* self, OdError* source);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern char* GetStringChars(OdString* self);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int CompareStringChars(OdString* self, char* text);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleaseFrameAnchorBufferRef(OdRefCounter* buffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleaseLayerSeedBufferRef(OdRefCounter* buffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleaseJasperGimbalBufferRef(OdRefCounter* buffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleaseSpruceLatchBufferRef(OdRefCounter* buffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleaseArenaBufferRef(OdRefCounter* buffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleaseCacheBufferRef(OdRefCounter* buffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleasePoint2dBuffer(OdRefCounter* buffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void ReleaseBlockReferenceNodeImpl(OdGsBlockReferenceNodeImpl* node);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void* DeleteViewProps(ViewProps* self, uint flags);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssertStoredPointIndex(ScopeTicket* array, uint index);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssertArenaIndex(ArenaHandle* array, uint index);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssertCacheIndex(CacheHandle* array, uint index);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssertPoint2dIndex(VaultNonce* array, uint index);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssertUIntIndex(FernValve* array, uint index);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void CopyStoredPointBufferIfShared(ScopeTicket* array);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void CopyArenaBufferIfShared(ArenaHandle* array);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void CopyCacheBufferIfShared(CacheHandle* array);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void CopyPoint2dBufferIfShared(VaultNonce* array);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern NPC._StoredPoint* GetStoredPointsBegin(ScopeTicket* points);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern NPC._StoredPoint* GetStoredPointsEnd(ScopeTicket* points);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void DestroyStoredPointRange(ScopeTicket* points, NPC._StoredPoint* last, NPC._StoredPoint* first);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignDatabasePointer(NativeBlock038* self, OdDbDatabase* database);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignDictionaryPointer(NativeBlock041* self, OdDbDictionary* dictionary);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignViewportTablePointer(NativeBlock132* self, OdDbViewportTable* table);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignViewportTableRecordPointer(NativeBlock133* self, OdDbViewportTableRecord* record);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignSymbolTableRecordPointer(NativeBlock117* self, OdDbSymbolTableRecord* record);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignIsolationStatePointer(IsolationStateRef* self, IsolationState* state);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignVertexBufferPointer(VertexBufferRef* self, long vertexBuffer);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AssignResourcePointer(ResourceRef* self, long resource);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void QueryViewportTable(NativeBlock132* self, long rxObject);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void QueryViewportTableRecord(NativeBlock133* self, OdRxObject* rxObject);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void QueryObjectPointsRepository(RepositoryRef* self, OdRxObject* rxObject);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void QueryTransformationRepository(TransformationRepositoryRef* self, OdRxObject* rxObject);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void QueryAbstractViewPE(AbstractViewPERef* self, OdRxObject* rxObject);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern long BuyListHead(std.ListAllocator* allocator);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern long BuyListHead(std.VectorIterator* allocator);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void FreeListHead(std.NativeBlock16Layout126* list, std.ListAllocator* allocator);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void FreeListHead(std.NativeBlock16Layout110* list, std.VectorIterator* allocator);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern long BuyTreeHead(std.TreeAllocator* allocator);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void TidyTreeContainer(std.NativeBlock16Layout115* tree, std.TreeAllocator* allocator);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void AdvanceTreeIterator(std.NativeBlock8Layout102* iterator);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void DestroyStringTreeNode(std.StringTreeNode* node);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void PushULongBack(std.Chunk24* vector, ulong* value);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest1(Point4f* A, Point4f* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest1(Point4d* A, Point4d* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest16(Point4f* A, Point4f* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest16(Point4d* A, Point4d* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest32(Point4f* A, Point4f* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest32(Point4d* A, Point4d* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest2(Point4f* A, Point4f* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest2(Point4d* A, Point4d* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest4(Point4f* A, Point4f* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest4(Point4d* A, Point4d* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest64(Point4f* A, Point4f* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+[return: MarshalAs(UnmanagedType.U1)]
+internal static extern bool PassesPlaneTest64(Point4d* A, Point4d* B);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
 }

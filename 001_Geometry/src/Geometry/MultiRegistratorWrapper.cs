@@ -24,6 +24,20 @@ namespace Geometry
             
         }
 
+        public unsafe void getPointClouds(ref System.Collections.Generic.Dictionary<UInt32, string> pointCloudIds)
+        {
+            pMultiReg->getPointClouds(pointCloudIds);
+        }
+
+        private unsafe void ReleaseMultiRegistrator()
+        {
+            if (pMultiReg != null)
+            {
+                pMultiReg->release();
+                pMultiReg = null;
+            }
+        }
+
         #region IDisposable Members
 
         [HandleProcessCorruptedStateExceptions]

@@ -1,0 +1,248 @@
+// The native types the module names, declared opaque: the module reads their contents, where it
+// does, through casts of their pointers.
+
+public struct __std_exception_data { }
+public struct __std_type_info_data { }
+public struct _EXCEPTION_POINTERS { }
+public struct _RTL_CRITICAL_SECTION { }
+public struct _s__ThrowInfo { }
+public struct AbstractViewPERef { }
+public struct ArenaHandle { public struct Buffer { } }
+public struct BlockReference { }
+public struct CacheHandle { public struct Buffer { } }
+public struct CRegistrationPointsTransient { }
+public struct CursorRecord { }
+public struct CXStringW { }
+public struct FernValve { }
+public struct FrameAnchor { public struct Buffer { } }
+public struct HINSTANCE__ { }
+public struct HostApDocument { }
+public struct HostEditorReactor { }
+public struct hostSelectionSet { }
+public struct ICmdFactory { }
+public struct IHeap { }
+public struct IHelpService { }
+public struct IsolationState { }
+public struct IsolationStateData { }
+public struct IsolationStateRef { }
+public struct JasperGimbal { public struct Buffer { } }
+public struct JobReceipt { public struct Buffer { } }
+public struct Key8 { }
+public struct LayerSeed { public struct Buffer { } }
+public struct ManageSaveDocumentReactor { }
+public struct NativeBlock038 { }
+public struct NativeBlock041 { }
+public struct NativeBlock042 { }
+public struct NativeBlock050 { }
+public struct NativeBlock068 { }
+public struct NativeBlock069 { }
+public struct NativeBlock071 { }
+public struct NativeBlock084 { }
+public struct NativeBlock115 { }
+public struct NativeBlock117 { }
+public struct NativeBlock124 { }
+public struct NativeBlock131 { }
+public struct NativeBlock132 { }
+public struct NativeBlock133 { }
+public struct NativeBlock140 { }
+public struct NativeBlock25 { }
+public struct NativeBlock29 { }
+public struct NativeBlock69 { }
+public struct NativeBlock96 { }
+public struct NcGiViewportDraw { }
+public struct NimbusRivet { public struct Buffer { } }
+public struct OdAbstractViewPE { }
+public struct OdBaseObjectPtr { }
+public struct OdCmEntityColor { public enum ColorMethod { } }
+public struct OdCmTransparency { }
+public struct OdDbDatabase { }
+public struct OdDbDictionary { }
+public struct OdDbDictionaryIterator { }
+public struct OdDbEntity { }
+public struct OdDbHandle { }
+public struct OdDbHostAppServices { }
+public struct OdDbLayerTable { }
+public struct OdDbLayerTableRecord { }
+public struct OdDbLayoutManager { }
+public struct OdDbObject { }
+public struct OdDbObjectId { }
+public struct OdDbStub { }
+public struct OdDbSymbolTableRecord { }
+public struct OdDbViewportTable { }
+public struct OdDbViewportTableRecord { }
+public struct OdEditorReactor { }
+public struct OdError { }
+public struct OdError_InvalidIndex { }
+public struct OdError_NotThatKindOfClass { }
+public struct OdGeBoundBlock2d { }
+public struct OdGeBoundBlock3d { }
+public struct OdGeEntity2d { }
+public struct OdGeEntity3d { }
+public struct OdGeExtents3d { }
+public struct OdGeMatrix2d { }
+public struct OdGeMatrix3d { }
+public struct OdGePoint2d { }
+public struct OdGePoint3d { }
+public struct OdGeSphere { }
+public struct OdGeTol { }
+public struct OdGeVector2d { }
+public struct OdGeVector3d { }
+public struct OdGiDrawable { }
+public struct OdGiDrawableTraits { }
+public struct OdGiFill { }
+public struct OdGiSelfGdiDrawable { }
+public struct OdGiViewportDraw { }
+public struct OdGiWorldDraw { }
+public struct OdGsBlockReferenceNodeImpl { }
+public struct OdGsEntityNode { public struct Metafile { } public struct MetafileHolder { } }
+public struct OdGsView { }
+public struct OdRefCounter { }
+public struct OdResBuf { }
+public struct OdRxClass { }
+public struct OdRxEventReactor { }
+public struct OdRxModule { }
+public struct OdRxObject { }
+public struct OdRxObjectPtr { }
+public struct OdString { }
+public struct Point4d { }
+public struct Point4f { }
+public struct ProgressBar { }
+public struct RCS_RegistrationMgd { }
+public struct RegistrationDrawableBase { }
+public struct RepositoryRef { }
+public struct ResourceRef { }
+public struct RouteStamp { public struct Buffer { } }
+public struct RxObjectRef { }
+public struct ScopeTicket { }
+public struct SelectionSetRef { }
+public struct SessionHandle { }
+public struct SessionKey { }
+public struct SessionStamp { }
+public struct SignalRoot { public struct Buffer { } }
+public struct Slot16 { }
+public struct SpruceLatch { public struct Buffer { } }
+public struct tagVARIANT { }
+public struct TextureSourceRef { }
+public struct TransformationRepositoryRef { }
+public struct VaultNonce { public struct Buffer { } }
+public struct VertexBufferRef { }
+public struct ViewProps { }
+public struct VioletCrank { public struct Buffer { } }
+public struct YarrowBinder { public struct Buffer { } }
+public enum OdResult { }
+public enum OdCodePageId { }
+public enum OdRxObjMod { }
+public enum enumProgressType { }
+
+namespace ATL
+{
+    public struct AtlWinModuleData { }
+    public struct CAtlComModule { }
+}
+
+namespace Clipper
+{
+    public struct ClipVertex2d { }
+    public struct ClipVertex3d { }
+    public struct ClipVertexListA { public struct _VertexDataWrapper { } }
+    public struct ClipVertexListB { public struct _VertexDataWrapper { } }
+    public struct ClipVertexListC { public struct _VertexDataWrapper { } }
+    public struct ClipVertexListD { public struct _VertexDataWrapper { } }
+}
+
+namespace Crt
+{
+    public struct __clr_placement_new_t { }
+}
+
+namespace Engine
+{
+    public struct Progress { }
+}
+
+namespace Geometry
+{
+    public struct Clipping { }
+    public struct PlaneFeature { }
+}
+
+namespace Graphics
+{
+    public struct Light { }
+    public struct Material { }
+    public struct SurfaceParamState { }
+}
+
+namespace NPC
+{
+    public struct Clipping_Element { }
+    public struct Coloring { public enum ColoringType { ByNormals } }
+    public struct ColoringByNormals { }
+    public struct RegistrationObjectPointsRepository { }
+    public struct RegistrationTransformationRepository { }
+    public struct _StoredPoint { }
+}
+
+namespace NcGs
+{
+    public struct MaterialTexture2DSource { }
+    public struct ResourceObject { }
+    public struct VertexBuffer { }
+    public struct VertexBufferLayout { }
+    public struct VertexElement { }
+}
+
+namespace OdDb
+{
+    public enum OpenMode { }
+}
+
+namespace OdGe
+{
+    public enum ErrorCondition { }
+}
+
+namespace OdRx
+{
+    public enum DictIterType { }
+}
+
+namespace std
+{
+    public struct AeeIterator { }
+    public struct AefIterator { }
+    public struct AfyIterator { }
+    public struct Chunk24 { }
+    public struct IntPair8 { }
+    public struct ListAllocator { }
+    public struct ListAllocatorHolder { }
+    public struct ListContainer { }
+    public struct NativeBlock16Layout03 { }
+    public struct NativeBlock16Layout110 { }
+    public struct NativeBlock16Layout115 { }
+    public struct NativeBlock16Layout126 { }
+    public struct NativeBlock16Layout14 { }
+    public struct NativeBlock16Layout17 { }
+    public struct NativeBlock16Layout88 { }
+    public struct NativeBlock40Layout57 { }
+    public struct NativeBlock40Layout73 { }
+    public struct NativeBlock48Layout62 { }
+    public struct NativeBlock8Layout102 { }
+    public struct NativeBlock8Layout22 { }
+    public struct NativeBlock8Layout28 { }
+    public struct NativeBlock8Layout56 { }
+    public struct NativeBlock8Layout96 { }
+    public struct StringLess { }
+    public struct StringLessHolder { }
+    public struct StringTreeNode { }
+    public struct TreeAllocator { }
+    public struct TreeAllocatorHolder { }
+    public struct TreeContainer { }
+    public struct ULongAllocator { }
+    public struct ULongConstIterator { }
+    public struct ULongIterator { }
+    public struct ValuePair { }
+    public struct VectorIterator { }
+    public struct _Container_base0 { }
+    public struct nothrow_t { }
+}
