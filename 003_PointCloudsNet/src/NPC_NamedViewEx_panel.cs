@@ -353,7 +353,7 @@ namespace PointCloudsNet
                 return;
             }
 
-            XInfo xi = node.GetXInfo();
+            Extentions.NVElem xi = node.GetXInfo();
             // A zero handle means no view record belongs to the node, so only the tree node goes.
             if (xi.Handle.Value == 0)
             {

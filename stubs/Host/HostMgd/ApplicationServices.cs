@@ -12,6 +12,11 @@ namespace HostMgd.ApplicationServices
 {
     public static class Application
     {
+        static Application()
+        {
+            Native.NamedViews.Load();
+        }
+
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
     }
 
