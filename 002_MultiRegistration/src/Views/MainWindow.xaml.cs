@@ -2,6 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using MultiRegistration.Helpers;
 using MultiRegistration.ViewModels;
+using MultiRegistration.ViewModels.General;
 
 namespace MultiRegistration.Views
 {
@@ -10,6 +11,7 @@ namespace MultiRegistration.Views
         public MainWindow()
         {
             InitializeComponent();
+            GroupsListView.GroupStyle.Add((GroupStyle)FindResource("GroupsGrouping"));
 
             var model = new MainViewModel();
             DataContext = model;            
@@ -32,6 +34,19 @@ namespace MultiRegistration.Views
                 Owner = _stack.Peek();
 
             _stack.Push(this);
+
+            // A dialog's view model closes it by setting its DialogResult.
+            DataContextChanged += (s, e) =>
+            {
+                var viewModel = e.NewValue as DialogViewModel;
+                if (viewModel == null)
+                    return;
+                viewModel.PropertyChanged += (o, args) =>
+                {
+                    if (args.PropertyName == "DialogResult")
+                        DialogResult = viewModel.DialogResult;
+                };
+            };
         }
 
         protected override void OnClosed(System.EventArgs e)

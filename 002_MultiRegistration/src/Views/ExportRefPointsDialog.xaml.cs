@@ -1,0 +1,13 @@
+using MultiRegistration.ViewModels;
+
+namespace MultiRegistration.Views
+{
+    public partial class ExportRefPointsDialog
+    {
+        public ExportRefPointsDialog()
+        {
+            InitializeComponent();
+            DataContext = new ExportPointsViewModel();
+        }
+    }
+}

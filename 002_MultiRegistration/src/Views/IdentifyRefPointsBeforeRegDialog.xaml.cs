@@ -1,0 +1,13 @@
+using MultiRegistration.ViewModels;
+
+namespace MultiRegistration.Views
+{
+    public partial class IdentifyRefPointsBeforeRegDialog
+    {
+        public IdentifyRefPointsBeforeRegDialog()
+        {
+            InitializeComponent();
+            DataContext = new IdentifyRefPointsBeforeRegViewModel();
+        }
+    }
+}

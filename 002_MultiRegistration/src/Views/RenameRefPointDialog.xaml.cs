@@ -1,0 +1,13 @@
+using MultiRegistration.ViewModels;
+
+namespace MultiRegistration.Views
+{
+    public partial class RenameRefPointDialog
+    {
+        public RenameRefPointDialog(string name)
+        {
+            InitializeComponent();
+            DataContext = new RenameRefPointViewModel(name);
+        }
+    }
+}

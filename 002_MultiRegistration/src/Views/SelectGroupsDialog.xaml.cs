@@ -1,0 +1,13 @@
+using MultiRegistration.ViewModels;
+
+namespace MultiRegistration.Views
+{
+    public partial class SelectGroupsDialog
+    {
+        public SelectGroupsDialog()
+        {
+            InitializeComponent();
+            DataContext = new SelectGroupsViewModel();
+        }
+    }
+}
