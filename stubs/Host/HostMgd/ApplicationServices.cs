@@ -41,7 +41,6 @@ namespace HostMgd.ApplicationServices
 
     public class DocumentActivationChangedEventArgs : EventArgs
     {
-        public bool NewValue { get; set; }
     }
 
     public class DocumentCollection : IEnumerable<Document>
@@ -51,11 +50,6 @@ namespace HostMgd.ApplicationServices
 
         public event DocumentCollectionEventHandler DocumentActivated;
         public event DocumentCollectionEventHandler DocumentToBeDestroyed;
-
-        public int Count
-        {
-            get { return m_documents.Count; }
-        }
 
         public Document MdiActiveDocument
         {

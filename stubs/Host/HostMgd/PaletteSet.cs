@@ -42,26 +42,6 @@ namespace HostMgd.Windows
 
         public event PaletteSetStateEventHandler StateChanged;
 
-        public string Name
-        {
-            get { return m_form.Text; }
-            set { m_form.Text = value; }
-        }
-
-        public Size Size
-        {
-            get { return m_form.Size; }
-            set { m_form.Size = value; }
-        }
-
-        /// <summary>
-        /// The window that shows the palette set, for the launcher.
-        /// </summary>
-        public Form Window
-        {
-            get { return m_form; }
-        }
-
         public bool Visible
         {
             get { return m_form.Visible; }

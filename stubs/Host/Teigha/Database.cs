@@ -149,12 +149,9 @@ namespace Teigha.DatabaseServices
 
     public class ObjectErasedEventArgs : ObjectEventArgs
     {
-        public ObjectErasedEventArgs(DBObject obj, bool erased) : base(obj)
+        public ObjectErasedEventArgs(DBObject obj) : base(obj)
         {
-            Erased = erased;
         }
-
-        public bool Erased { get; }
     }
 
     public delegate void ObjectEventHandler(object sender, ObjectEventArgs e);
@@ -199,7 +196,7 @@ namespace Teigha.DatabaseServices
                 return;
             Database.Changing(this);
             m_erased = true;
-            Database.Raise(this, true);
+            Database.RaiseErased(this);
         }
 
         public void Dispose()
@@ -582,9 +579,9 @@ namespace Teigha.DatabaseServices
             m_objects.Remove(obj.Handle.Value);
         }
 
-        internal void Raise(DBObject obj, bool erased)
+        internal void RaiseErased(DBObject obj)
         {
-            Raise(new ObjectErasedEventArgs(obj, erased));
+            Raise(new ObjectErasedEventArgs(obj));
         }
 
         /// <summary>
