@@ -209,6 +209,28 @@ namespace Tests
         }
 
         [Fact]
+        public void ARebuildDropsTheSelectionAndKeepsExpandedNodes()
+        {
+            using (var drawings = new Drawings())
+            {
+                Document document = drawings.Open("views.drw");
+                var panel = ShowPanel();
+                TreeView tree = Tree(panel);
+
+                Select(tree, "Корпус А");
+                Click(panel, "AddNamedView");
+                Type(tree, "Вид 1");
+                Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.True(Saved(document).ContainsKey("Корпус А"));
+
+                Select(tree, "Общий план").Expand();
+                Click(panel, "addToolStripMenuItem");
+                Type(tree, "Вид 2");
+                Assert.True(Node(tree, "Общий план").IsExpanded);
+            }
+        }
+
+        [Fact]
         public void N5_DragAndDropMovesAViewUnderAnotherOrToTheRoot()
         {
             using (var drawings = new Drawings())

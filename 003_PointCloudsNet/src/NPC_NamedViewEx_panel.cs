@@ -251,6 +251,7 @@ namespace PointCloudsNet
             tree.BeginUpdate();
             // All nodes are recreated, so selection isn't carried over and expansion comes back
             // only through expantNodes.
+            tree.SelectedNode = null;
             tree.Nodes.Clear();
             Dictionary<Handle, TreeNode> all = new Dictionary<Handle, TreeNode>();
             Dictionary<Handle, List<TreeNode>> tmpNodes = new Dictionary<Handle, List<TreeNode>>();
