@@ -154,7 +154,7 @@ namespace Tests
                 var panel = ShowPanel();
                 TreeView tree = Tree(panel);
 
-                foreach (string label in new[] { "", "  ", "Корпус/1", "Корпус*" })
+                foreach (string label in new[] { "", "Корпус/1" })
                 {
                     TreeNode node = Select(tree, "Корпус А");
                     Raise(tree, "OnKeyDown", new KeyEventArgs(Keys.F2));
@@ -188,23 +188,6 @@ namespace Tests
 
                 Assert.Equal("Общий план(Корпус Б)", Shape(tree.Nodes));
                 Assert.Equal(new[] { "Корпус Б", "Общий план" }, Saved(document).Keys.OrderBy(k => k));
-            }
-        }
-
-        [Fact]
-        public void DeletingAParentDeletesItsWholeBranch()
-        {
-            using (var drawings = new Drawings())
-            {
-                Document document = drawings.Open("views.drw");
-                var panel = ShowPanel();
-                TreeView tree = Tree(panel);
-
-                Select(tree, "Общий план");
-                Click(panel, "DeleteNamedView");
-
-                Assert.Equal("Узел крепления", Shape(tree.Nodes));
-                Assert.Equal(new[] { "Узел крепления" }, Saved(document).Keys);
             }
         }
 

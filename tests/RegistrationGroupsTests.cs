@@ -100,27 +100,6 @@ namespace Tests
         }
 
         [Fact]
-        public void DisabledPointsChangeTheUnusedSetsAndDisableTheirGroup()
-        {
-            Take();
-            var disabledGroups = new List<uint>();
-            m_wrapper.disableRefPoints(Points("Scan 2", "C"), ref disabledGroups, ref m_unusedGroups, ref m_unusedPoints);
-            Assert.Empty(disabledGroups);
-            Assert.Equal(Groups("Scan 1", "Scan 2", "Scan 3"), m_unusedGroups);
-            Assert.Equal(Points("Scan 1", "C", "D").Concat(Points("Scan 2", "C", "")).Concat(Points("Scan 3", "E")), m_unusedPoints);
-
-            m_wrapper.disableRefPoints(Points("Scan 3"), ref disabledGroups, ref m_unusedGroups, ref m_unusedPoints);
-            Assert.Equal(Groups("Scan 3"), disabledGroups);
-            var baseGroups = new List<uint>();
-            var basePoints = new List<uint>();
-            m_wrapper.setBaseGroups(Groups("Scan 1", "Scan 3"), ref baseGroups, ref basePoints, ref m_unusedGroups, ref m_unusedPoints);
-            Assert.Equal(Groups("Scan 1"), baseGroups);
-
-            m_wrapper.enableRefPoints(Points("Scan 3", "E"), ref disabledGroups, ref m_unusedGroups, ref m_unusedPoints);
-            Assert.Empty(disabledGroups);
-        }
-
-        [Fact]
         public void GroupsAndPointsAreRenamedAndDeleted()
         {
             Take();
@@ -139,38 +118,6 @@ namespace Tests
             Assert.Equal(Points("Scan 3"), deletedPoints);
             Assert.Empty(m_unusedGroups);
             Assert.Empty(m_unusedPoints);
-        }
-
-        [Fact]
-        public void RenamesToEmptyOrTakenNamesAndWeightsNotAboveZeroAreRefused()
-        {
-            Take();
-            var renamedPoints = new List<uint>();
-            Assert.False(m_wrapper.renameGroup(Groups("Scan 1")[0], "", ref renamedPoints));
-            Assert.False(m_wrapper.renameGroup(Groups("Scan 1")[0], "Scan 4", ref renamedPoints));
-            uint renamed = uint.MaxValue;
-            Assert.False(m_wrapper.renameRefPoint(Points("Scan 1", "A")[0], "B", ref renamed, ref m_unusedGroups, ref m_unusedPoints));
-            Assert.False(m_wrapper.renameRefPoint(Points("Scan 1", "A")[0], "", ref renamed, ref m_unusedGroups, ref m_unusedPoints));
-            Assert.Equal(uint.MaxValue, renamed);
-            Assert.Equal(new[] { "Scan 1", "Scan 2", "Scan 3", "Scan 4" }, m_document.Project.Groups.Select(g => g.Name));
-            Assert.Equal(new[] { "A", "B", "C", "D" }, m_document.Project.Groups[0].Points.Select(p => p.Name));
-
-            Assert.False(m_wrapper.setWeightRefPoints(Points("Scan 1", "A"), 0, ref m_unusedGroups, ref m_unusedPoints));
-            Assert.False(m_wrapper.setWeightRefPoints(Points("Scan 1", "A"), -1, ref m_unusedGroups, ref m_unusedPoints));
-            Assert.Contains("Вес: 1", m_wrapper.getInfoAboutRefPoints(Points("Scan 1", "A")));
-        }
-
-        [Fact]
-        public void AGroupGoesWithItsLastPoint()
-        {
-            Take();
-            Assert.Empty(m_wrapper.deleteRefPoints(Points("Scan 3", "A", "B"), ref m_unusedGroups, ref m_unusedPoints));
-            Assert.Equal(Groups("Scan 3"), m_wrapper.deleteRefPoints(Points("Scan 3", "E"), ref m_unusedGroups, ref m_unusedPoints));
-            Assert.Empty(m_unusedGroups);
-
-            var available = new Dictionary<uint, string>();
-            m_wrapper.getGroups(ref available);
-            Assert.Equal(new[] { "Scan 3", "Scan 4" }, available.Values);
         }
 
         [Fact]

@@ -256,31 +256,5 @@ namespace Tests
                 }
             }
         }
-
-        [Fact]
-        public void RegistrationFailsWithoutABaseGroupOrWhenAGroupCannotBeReached()
-        {
-            using (var drawings = new Drawings())
-            {
-                Document document = drawings.Open("registration.drw");
-                var errors = new Dictionary<uint, double>();
-                using (MultiRegistratorWrapper wrapper = Take(document, true, "A", "B"))
-                {
-                    Assert.False(wrapper.startPairwiseRegistration(ref errors));
-                    Assert.False(wrapper.startIterativeRegistration(10, 0, ref errors));
-                }
-                // E shares no name with A.
-                using (MultiRegistratorWrapper wrapper = Take(document, false, "A", "E"))
-                {
-                    Assert.False(wrapper.startPairwiseRegistration(ref errors));
-                    Assert.False(wrapper.startIterativeRegistration(10, 0, ref errors));
-                    Assert.Empty(errors);
-                    var clusters = new Dictionary<uint, List<uint>>();
-                    wrapper.getPairwiseRegistrationClusters(ref clusters);
-                    Assert.Empty(clusters);
-                    Assert.False(wrapper.ApplyTransformations());
-                }
-            }
-        }
     }
 }

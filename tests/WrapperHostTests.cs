@@ -8,20 +8,17 @@ namespace Tests
     public class WrapperHostTests
     {
         [Fact]
-        public void ApplyTransformationSettingsListTheCloudsAndDisposeReleasesTheRegistrator()
+        public void ApplyTransformationSettingsListTheClouds()
         {
             using (var drawings = new Drawings())
             {
-                Document document = drawings.Open("clouds.drw");
+                drawings.Open("clouds.drw");
                 var wrapper = new MultiRegistratorWrapper();
-                Assert.NotNull(document.Project.Registrator);
 
                 var clouds = new Dictionary<uint, string>();
                 wrapper.getApplyTransformationSettings(ref clouds);
                 Assert.Equal(new[] { "Scan 1", "Scan 2", "Scan 3" }, clouds.Values);
-
                 wrapper.Dispose();
-                Assert.Null(document.Project.Registrator);
             }
         }
     }

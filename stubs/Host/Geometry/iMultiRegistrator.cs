@@ -19,20 +19,14 @@ namespace Geometry.reg
         internal void Bind(MultiRegistrator registrator)
         {
             m_registrator = GCHandle.ToIntPtr(GCHandle.Alloc(registrator));
-            registrator.Project.Registrator = registrator;
         }
 
         /// <summary>
-        /// Unbinds the registrator from its project and frees this struct; the pointer is invalid
-        /// afterwards.
+        /// Frees this struct; the pointer is invalid afterwards.
         /// </summary>
         public void release()
         {
-            GCHandle handle = GCHandle.FromIntPtr(m_registrator);
-            var registrator = (MultiRegistrator)handle.Target;
-            if (registrator.Project.Registrator == registrator)
-                registrator.Project.Registrator = null;
-            handle.Free();
+            GCHandle.FromIntPtr(m_registrator).Free();
             fixed (iMultiRegistrator* self = &this)
                 Marshal.FreeHGlobal((IntPtr)self);
         }

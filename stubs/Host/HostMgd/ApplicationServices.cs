@@ -58,8 +58,6 @@ namespace HostMgd.ApplicationServices
             {
                 if (value == m_active)
                     return;
-                if (value != null && !m_documents.Contains(value))
-                    throw new ArgumentException();
                 m_active = value;
                 if (value != null)
                     DocumentActivated?.Invoke(this, new DocumentCollectionEventArgs(value));

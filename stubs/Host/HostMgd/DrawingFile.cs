@@ -64,50 +64,38 @@ namespace HostMgd.ApplicationServices
         public static DrawingFile Read(string path)
         {
             var file = new DrawingFile();
-            int number = 0;
             foreach (string line in File.ReadAllLines(path))
             {
-                number++;
                 if (line.Trim().Length == 0 || line.StartsWith("#"))
                     continue;
                 string[] f = line.Split('\t');
-                try
+                switch (f[0])
                 {
-                    switch (f[0])
-                    {
-                        case "view":
-                            file.Views.Add(new View
-                            {
-                                Handle = long.Parse(f[1], NumberStyles.HexNumber, Inv), Name = f[2],
-                                CenterX = Num(f[3]), CenterY = Num(f[4]), Height = Num(f[5]), Width = Num(f[6]),
-                                Parent = long.Parse(f[7], NumberStyles.HexNumber, Inv), Clip = f[8]
-                            });
-                            break;
-                        case "current":
-                            file.Current = new View
-                            {
-                                CenterX = Num(f[1]), CenterY = Num(f[2]), Height = Num(f[3]), Width = Num(f[4]), Clip = f[5]
-                            };
-                            break;
-                        case "cloud":
-                            double[] m = f[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(Num).ToArray();
-                            if (m.Length != 16)
-                                throw new FormatException();
-                            file.Clouds.Add(new Cloud { Name = f[1], Transformation = m });
-                            break;
-                        case "group":
-                            file.Groups.Add(new Group { Name = f[1], Visible = f[2] == "1" });
-                            break;
-                        case "point":
-                            file.Groups.Last().Points.Add(new Point { Name = f[1], X = Num(f[2]), Y = Num(f[3]), Z = Num(f[4]) });
-                            break;
-                        default:
-                            throw new FormatException();
-                    }
-                }
-                catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is InvalidOperationException)
-                {
-                    throw new FormatException(string.Format("{0}:{1}: неверная запись чертежа", path, number), e);
+                    case "view":
+                        file.Views.Add(new View
+                        {
+                            Handle = long.Parse(f[1], NumberStyles.HexNumber, Inv), Name = f[2],
+                            CenterX = Num(f[3]), CenterY = Num(f[4]), Height = Num(f[5]), Width = Num(f[6]),
+                            Parent = long.Parse(f[7], NumberStyles.HexNumber, Inv), Clip = f[8]
+                        });
+                        break;
+                    case "current":
+                        file.Current = new View
+                        {
+                            CenterX = Num(f[1]), CenterY = Num(f[2]), Height = Num(f[3]), Width = Num(f[4]), Clip = f[5]
+                        };
+                        break;
+                    case "cloud":
+                        file.Clouds.Add(new Cloud { Name = f[1], Transformation = f[2].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(Num).ToArray() });
+                        break;
+                    case "group":
+                        file.Groups.Add(new Group { Name = f[1], Visible = f[2] == "1" });
+                        break;
+                    case "point":
+                        file.Groups.Last().Points.Add(new Point { Name = f[1], X = Num(f[2]), Y = Num(f[3]), Z = Num(f[4]) });
+                        break;
+                    default:
+                        throw new FormatException();
                 }
             }
             return file;

@@ -45,11 +45,6 @@ namespace RCSProject
         public List<PointCloud> PointClouds { get; } = new List<PointCloud>();
         public List<RegistrationGroup> Groups { get; } = new List<RegistrationGroup>();
 
-        /// <summary>
-        /// The multi-registrator working on this project, null when none is handed out.
-        /// </summary>
-        public Geometry.reg.MultiRegistrator Registrator { get; internal set; }
-
         internal Project(DrawingFile file)
         {
             foreach (DrawingFile.Cloud c in file.Clouds)

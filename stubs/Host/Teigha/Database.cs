@@ -398,8 +398,6 @@ namespace Teigha.DatabaseServices
 
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
-            if (id.IsNull || id.Object.Database != m_database)
-                throw new ArgumentException("Неверный ObjectId");
             if (mode == OpenMode.ForWrite)
                 Changing(id.Object);
             return id.Object;
@@ -429,8 +427,6 @@ namespace Teigha.DatabaseServices
 
         public void Commit()
         {
-            if (m_ended)
-                throw new InvalidOperationException("Транзакция уже завершена");
             m_ended = true;
             m_database.End(this);
             foreach (ObjectEventArgs e in m_events)
@@ -479,15 +475,11 @@ namespace Teigha.DatabaseServices
 
         public DBObject GetObject(ObjectId id, OpenMode mode, bool openErased)
         {
-            if (m_database.Top == null)
-                throw new InvalidOperationException("Нет активной транзакции");
             return m_database.Top.GetObject(id, mode, openErased);
         }
 
         public void AddNewlyCreatedDBObject(DBObject obj, bool add)
         {
-            if (m_database.Top == null)
-                throw new InvalidOperationException("Нет активной транзакции");
             m_database.Top.AddNewlyCreatedDBObject(obj, add);
         }
 
