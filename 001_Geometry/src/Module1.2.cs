@@ -84,12 +84,12 @@ internal partial class Module1
   /// </summary>
   internal static unsafe void* @new(ulong size, std.nothrow_t* __unnamed001)
   {
-    return Module1.odrxAlloc(size);
+    return Module1.@new(size);
   }
 
   internal static unsafe void* NewArray(ulong count, std.nothrow_t* __unnamed001)
   {
-    return Module1.odrxAlloc(count);
+    return Module1.img(count);
   }
 
   internal static unsafe void DeleteArray(void* ptr, std.nothrow_t* __unnamed001)
@@ -142,14 +142,14 @@ internal partial class Module1
 
   internal static unsafe OdRxModule* odrxCreateModuleObject(HINSTANCE__** hModule)
   {
-    // The module object is created once and cached in ModuleObject. Later calls return the cached object
+    // The module object is created once and cached in djg. Later calls return the cached object
     // and leave hModule as it is.
-    if (Module1.ModuleObject == null)
+    if (Module1.djg == null)
     {
-      Module1.ModuleObject = (OdRxModule*) Module1.CreateRegistrationModule(*(long*)hModule);
+      Module1.djg = (OdRxModule*) Module1.inf(*(long*)hModule);
       *(long*)hModule = 0L;
     }
-    return Module1.ModuleObject;
+    return Module1.djg;
   }
 
   internal static unsafe void odrxGetAPIVersion(int* nMajorVersion, int* nMinorVersion, int* nMajorBuildVersion, int* nMinorBuildVersion)
@@ -164,7 +164,7 @@ internal partial class Module1
   {
     // This only drops the cached pointer and does not release the object. The next
     // odrxCreateModuleObject will create a new one.
-    Module1.ModuleObject = null;
+    Module1.djg = null;
   }
 
   internal static void npc_registration_close()
@@ -174,7 +174,7 @@ internal partial class Module1
 
   internal static unsafe void TidySlot(Slot16* a)
   {
-    Module1.FreeListHead((NativeBlock16Layout110*) a, (VectorIterator*) a);
+    Module1.jbg((NativeBlock16Layout110*) a, (VectorIterator*) a);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
@@ -192,7 +192,7 @@ internal partial class Module1
 
   internal static unsafe void TidyBlockList(NativeBlock16Layout17* a)
   {
-    Module1.FreeListHead((NativeBlock16Layout110*) a, (VectorIterator*) a);
+    Module1.jbg((NativeBlock16Layout110*) a, (VectorIterator*) a);
   }
 
   [SecuritySafeCritical]
@@ -333,8 +333,8 @@ internal partial class Module1
 
   internal static unsafe NPC._StoredPoint* GetStoredPointAt(ScopeTicket* a, uint index)
   {
-    Module1.AssertStoredPointIndex(a, index);
-    Module1.CopyStoredPointBufferIfShared(a);
+    Module1.ivp(a, index);
+    Module1.hfx(a);
     // Each stored point takes 40 bytes, so index 3 is at byte offset 120. The address is read only
     // after the two calls, so it reflects the buffer as they leave it.
     return (NPC._StoredPoint*) (*(long*)a + (long) (index * 40UL));
@@ -347,7 +347,7 @@ internal partial class Module1
 
   internal static unsafe VertexBufferRef* AssignVertexBuffer(VertexBufferRef* a, VertexBufferRef* pObject)
   {
-    Module1.AssignVertexBufferPointer(a, *(long*)pObject);
+    Module1.iwr(a, *(long*)pObject);
     return a;
   }
 
@@ -362,32 +362,32 @@ internal partial class Module1
     // The source is add-ref'd before the old buffer is released. When a and source share a buffer,
     // its count never drops to zero in between.
     Module1.IncrementRefCounter((OdRefCounter*) (*(long*)source - 16L));
-    Module1.ReleaseFrameAnchorBufferRef((OdRefCounter*) (*(long*)a - 16L));
+    Module1.ivd((OdRefCounter*) (*(long*)a - 16L));
     *(long*)a = *(long*)source;
     return a;
   }
 
   internal static unsafe void ReleaseFrameAnchor(FrameAnchor* a)
   {
-    Module1.ReleaseFrameAnchorBufferRef((OdRefCounter*) (*(long*)a - 16L));
+    Module1.ivd((OdRefCounter*) (*(long*)a - 16L));
   }
 
   internal static unsafe LayerSeed* AssignLayerSeed(LayerSeed* a, LayerSeed* source)
   {
     Module1.IncrementRefCounter((OdRefCounter*) (*(long*)source - 16L));
-    Module1.ReleaseLayerSeedBufferRef((OdRefCounter*) (*(long*)a - 16L));
+    Module1.iuz((OdRefCounter*) (*(long*)a - 16L));
     *(long*)a = *(long*)source;
     return a;
   }
 
   internal static unsafe void ReleaseLayerSeed(LayerSeed* a)
   {
-    Module1.ReleaseLayerSeedBufferRef((OdRefCounter*) (*(long*)a - 16L));
+    Module1.iuz((OdRefCounter*) (*(long*)a - 16L));
   }
 
   internal static unsafe ResourceRef* AssignResource(ResourceRef* a, ResourceRef* pObject)
   {
-    Module1.AssignResourcePointer(a, *(long*)pObject);
+    Module1.iwz(a, *(long*)pObject);
     return a;
   }
 
@@ -403,7 +403,7 @@ internal partial class Module1
     OdGsBlockReferenceNodeImpl* o = (OdGsBlockReferenceNodeImpl*) *(long*)a;
     if (o == null)
       return;
-    Module1.ReleaseBlockReferenceNodeImpl(o);
+    Module1.iek(o);
   }
 
   internal static unsafe JasperGimbal* AssignJasperGimbal(JasperGimbal* a, JasperGimbal* source)
@@ -413,14 +413,14 @@ internal partial class Module1
     Module1.IncrementRefCounter((OdRefCounter*) (*(long*)source - 16L));
     ulong num = (ulong) *(long*)a;
     if (num != 0UL)
-      Module1.ReleaseJasperGimbalBufferRef((OdRefCounter*) (num - 16UL));
+      Module1.iux((OdRefCounter*) (num - 16UL));
     *(long*)a = *(long*)source;
     return a;
   }
 
   internal static unsafe void ReleaseSpruceLatch(SpruceLatch* a)
   {
-    Module1.ReleaseSpruceLatchBufferRef((OdRefCounter*) (*(long*)a - 16L));
+    Module1.iut((OdRefCounter*) (*(long*)a - 16L));
   }
 
   [SpecialName]
@@ -482,7 +482,7 @@ internal partial class Module1
   internal static unsafe NativeBlock132* AttachViewportTable(NativeBlock132* a, OdBaseObjectPtr* pObject)
   {
     *(long*)a = 0L;
-    Module1.QueryViewportTable(a, *(long*)pObject);
+    Module1.jmc(a, *(long*)pObject);
     return a;
   }
 
@@ -531,7 +531,7 @@ internal partial class Module1
 
   internal static unsafe NativeBlock038* AttachDatabase(NativeBlock038* a, OdDbDatabase* pObject)
   {
-    Module1.AssignDatabasePointer(a, pObject);
+    Module1.iyb(a, pObject);
     return a;
   }
 
@@ -645,7 +645,7 @@ internal partial class Module1
   {
     if (pObj == null)
       return;
-    Module1.ReleaseBlockReferenceNodeImpl(pObj);
+    Module1.iek(pObj);
   }
 
   internal static unsafe OdGsEntityNode.Metafile* GetMetafile(NativeBlock96* a)
@@ -756,7 +756,7 @@ internal partial class Module1
 
   internal static unsafe void ResetListHead(NativeBlock16Layout17* a)
   {
-    *(long*)a = Module1.BuyListHead((VectorIterator*) a);
+    *(long*)a = Module1.jbj((VectorIterator*) a);
   }
 
   internal static unsafe void ReleaseVectorMemory(void* p)
@@ -775,7 +775,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyVertexBufferLayout(NcGs.VertexBufferLayout* pObject)
   {
-    Module1.ReleaseLayerSeedBufferRef((OdRefCounter*) (*(long*)pObject - 16L));
+    Module1.iuz((OdRefCounter*) (*(long*)pObject - 16L));
   }
 
   internal static unsafe void DestroyVertexElement(NcGs.VertexElement* pObject)
@@ -784,7 +784,7 @@ internal partial class Module1
 
   internal static unsafe void DestroyViewProps(ViewProps* pObject)
   {
-    Module1.DeleteViewProps(pObject, 0U);
+    Module1.iza(pObject, 0U);
   }
 
   internal static unsafe OdEditorReactor* GetEditorReactor(NativeBlock140* a)
@@ -794,7 +794,7 @@ internal partial class Module1
 
   internal static unsafe void* DeleteVertexBufferLayout(NcGs.VertexBufferLayout* a, uint flags)
   {
-    Module1.ReleaseLayerSeedBufferRef((OdRefCounter*) (*(long*)a - 16L));
+    Module1.iuz((OdRefCounter*) (*(long*)a - 16L));
     // Bit 1 of flags decides whether the object's own storage is freed too. The pointer is
     // returned either way and must not be used after a free.
     if ((flags & 1U) != 0U)
@@ -804,7 +804,7 @@ internal partial class Module1
 
   internal static unsafe void ReleaseVertexBufferLayout(NcGs.VertexBufferLayout* a)
   {
-    Module1.ReleaseLayerSeedBufferRef((OdRefCounter*) (*(long*)a - 16L));
+    Module1.iuz((OdRefCounter*) (*(long*)a - 16L));
   }
 
   /// <summary>
@@ -843,13 +843,13 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool PassesAllPlaneTests(Point4f* A, Point4f* B)
   {
-    return Module1.PassesPlaneTest1(A, B) && Module1.PassesPlaneTest16(A, B) && Module1.PassesPlaneTest32(A, B) && Module1.PassesPlaneTest2(A, B) && Module1.PassesPlaneTest4(A, B) && Module1.PassesPlaneTest64(A, B);
+    return Module1.izo(A, B) && Module1.izq(A, B) && Module1.izu(A, B) && Module1.izs(A, B) && Module1.izy(A, B) && Module1.izw(A, B);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool PassesAllPlaneTests(Point4d* A, Point4d* B)
   {
-    return Module1.PassesPlaneTest1(A, B) && Module1.PassesPlaneTest16(A, B) && Module1.PassesPlaneTest32(A, B) && Module1.PassesPlaneTest2(A, B) && Module1.PassesPlaneTest4(A, B) && Module1.PassesPlaneTest64(A, B);
+    return Module1.izp(A, B) && Module1.izr(A, B) && Module1.izv(A, B) && Module1.izt(A, B) && Module1.izz(A, B) && Module1.izx(A, B);
   }
 
   /// <summary>
@@ -859,13 +859,13 @@ internal partial class Module1
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool PassesSidePlaneTests(Point4f* A, Point4f* B)
   {
-    return Module1.PassesPlaneTest1(A, B) && Module1.PassesPlaneTest16(A, B) && Module1.PassesPlaneTest32(A, B) && Module1.PassesPlaneTest2(A, B);
+    return Module1.izo(A, B) && Module1.izq(A, B) && Module1.izu(A, B) && Module1.izs(A, B);
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static unsafe bool PassesSidePlaneTests(Point4d* A, Point4d* B)
   {
-    return Module1.PassesPlaneTest1(A, B) && Module1.PassesPlaneTest16(A, B) && Module1.PassesPlaneTest32(A, B) && Module1.PassesPlaneTest2(A, B);
+    return Module1.izp(A, B) && Module1.izr(A, B) && Module1.izv(A, B) && Module1.izt(A, B);
   }
 
   internal static unsafe ClipVertexListA* ApplyAllClipFlags(ClipVertexListA* tmp1, ClipVertexListA* tmp2, ClipVertexListA* source, uint codeOR)
@@ -879,7 +879,7 @@ internal partial class Module1
     {
       // A stage that leaves fewer than 3 vertices means nothing of the polygon is left to draw, so
       // the whole clip stops and returns null.
-      if (Module1.ClipAgainstPlane1(source, tmp1) < 3)
+      if (Module1.jae(source, tmp1) < 3)
         return null;
       current = tmp1;
       // Each stage clips the current polygon into tmp1, then tmp1 and tmp2 swap, so tmp2 always
@@ -892,7 +892,7 @@ internal partial class Module1
     }
     if ((codeOR & 16U) != 0U)
     {
-      if (Module1.ClipAgainstPlane16(current, tmp1) < 3)
+      if (Module1.jag(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -901,7 +901,7 @@ internal partial class Module1
     }
     if ((codeOR & 32U) != 0U)
     {
-      if (Module1.ClipAgainstPlane32(current, tmp1) < 3)
+      if (Module1.jak(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -910,7 +910,7 @@ internal partial class Module1
     }
     if ((codeOR & 2U) != 0U)
     {
-      if (Module1.ClipAgainstPlane2(current, tmp1) < 3)
+      if (Module1.jai(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -919,7 +919,7 @@ internal partial class Module1
     }
     if ((codeOR & 4U) != 0U)
     {
-      if (Module1.ClipAgainstPlane4(current, tmp1) < 3)
+      if (Module1.jao(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -928,7 +928,7 @@ internal partial class Module1
     }
     if ((codeOR & 64U) != 0U)
     {
-      if (Module1.ClipAgainstPlane64(current, tmp1) < 3)
+      if (Module1.jam(current, tmp1) < 3)
         return null;
       // This is the last stage, so no swap is needed: its output in tmp1 becomes the result
       // directly.
@@ -939,13 +939,13 @@ internal partial class Module1
 
   internal static unsafe ClipVertexListB* ApplyAllClipFlags(ClipVertexListB* tmp1, ClipVertexListB* tmp2, ClipVertexListB* source, uint codeOR)
   {
-    // This does the same as the ClipVertexListA version, through the ClipVertexListB overloads of the
+    // This does the same as the ClipVertexListA version, but through the jaf/jah/jal/jaj/jap/jan
     // stage functions.
     ClipVertexListB* current = source;
     ClipVertexListB* swap;
     if ((codeOR & 1U) != 0U)
     {
-      if (Module1.ClipAgainstPlane1(source, tmp1) < 3)
+      if (Module1.jaf(source, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -954,7 +954,7 @@ internal partial class Module1
     }
     if ((codeOR & 16U) != 0U)
     {
-      if (Module1.ClipAgainstPlane16(current, tmp1) < 3)
+      if (Module1.jah(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -963,7 +963,7 @@ internal partial class Module1
     }
     if ((codeOR & 32U) != 0U)
     {
-      if (Module1.ClipAgainstPlane32(current, tmp1) < 3)
+      if (Module1.jal(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -972,7 +972,7 @@ internal partial class Module1
     }
     if ((codeOR & 2U) != 0U)
     {
-      if (Module1.ClipAgainstPlane2(current, tmp1) < 3)
+      if (Module1.jaj(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -981,7 +981,7 @@ internal partial class Module1
     }
     if ((codeOR & 4U) != 0U)
     {
-      if (Module1.ClipAgainstPlane4(current, tmp1) < 3)
+      if (Module1.jap(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -990,7 +990,7 @@ internal partial class Module1
     }
     if ((codeOR & 64U) != 0U)
     {
-      if (Module1.ClipAgainstPlane64(current, tmp1) < 3)
+      if (Module1.jan(current, tmp1) < 3)
         return null;
       tmp2 = tmp1;
     }
@@ -1007,7 +1007,7 @@ internal partial class Module1
     ClipVertexListA* swap;
     if ((codeOR & 1U) != 0U)
     {
-      if (Module1.ClipAgainstPlane1(source, tmp1) < 3)
+      if (Module1.jae(source, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1016,7 +1016,7 @@ internal partial class Module1
     }
     if ((codeOR & 16U) != 0U)
     {
-      if (Module1.ClipAgainstPlane16(current, tmp1) < 3)
+      if (Module1.jag(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1025,7 +1025,7 @@ internal partial class Module1
     }
     if ((codeOR & 32U) != 0U)
     {
-      if (Module1.ClipAgainstPlane32(current, tmp1) < 3)
+      if (Module1.jak(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1034,7 +1034,7 @@ internal partial class Module1
     }
     if ((codeOR & 2U) != 0U)
     {
-      if (Module1.ClipAgainstPlane2(current, tmp1) < 3)
+      if (Module1.jai(current, tmp1) < 3)
         return null;
       // Bit 2 is the final stage in this version, so its output in tmp1 is returned without a
       // swap.
@@ -1049,7 +1049,7 @@ internal partial class Module1
     ClipVertexListB* swap;
     if ((codeOR & 1U) != 0U)
     {
-      if (Module1.ClipAgainstPlane1(source, tmp1) < 3)
+      if (Module1.jaf(source, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1058,7 +1058,7 @@ internal partial class Module1
     }
     if ((codeOR & 16U) != 0U)
     {
-      if (Module1.ClipAgainstPlane16(current, tmp1) < 3)
+      if (Module1.jah(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1067,7 +1067,7 @@ internal partial class Module1
     }
     if ((codeOR & 32U) != 0U)
     {
-      if (Module1.ClipAgainstPlane32(current, tmp1) < 3)
+      if (Module1.jal(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1076,7 +1076,7 @@ internal partial class Module1
     }
     if ((codeOR & 2U) != 0U)
     {
-      if (Module1.ClipAgainstPlane2(current, tmp1) < 3)
+      if (Module1.jaj(current, tmp1) < 3)
         return null;
       tmp2 = tmp1;
     }
@@ -1091,7 +1091,7 @@ internal partial class Module1
     ClipVertexListC* swap;
     if ((codeOR & 1U) != 0U)
     {
-      if (Module1.ClipAgainstPlane1(source, tmp1) < 3)
+      if (Module1.jae(source, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1100,7 +1100,7 @@ internal partial class Module1
     }
     if ((codeOR & 16U) != 0U)
     {
-      if (Module1.ClipAgainstPlane16(current, tmp1) < 3)
+      if (Module1.jag(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1109,7 +1109,7 @@ internal partial class Module1
     }
     if ((codeOR & 32U) != 0U)
     {
-      if (Module1.ClipAgainstPlane32(current, tmp1) < 3)
+      if (Module1.jak(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1118,7 +1118,7 @@ internal partial class Module1
     }
     if ((codeOR & 2U) != 0U)
     {
-      if (Module1.ClipAgainstPlane2(current, tmp1) < 3)
+      if (Module1.jai(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1127,7 +1127,7 @@ internal partial class Module1
     }
     if ((codeOR & 4U) != 0U)
     {
-      if (Module1.ClipAgainstPlane4(current, tmp1) < 3)
+      if (Module1.jao(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1136,7 +1136,7 @@ internal partial class Module1
     }
     if ((codeOR & 64U) != 0U)
     {
-      if (Module1.ClipAgainstPlane64(current, tmp1) < 3)
+      if (Module1.jam(current, tmp1) < 3)
         return null;
       tmp2 = tmp1;
     }
@@ -1151,7 +1151,7 @@ internal partial class Module1
     ClipVertexListD* swap;
     if ((codeOR & 1U) != 0U)
     {
-      if (Module1.ClipAgainstPlane1(source, tmp1) < 3)
+      if (Module1.jaf(source, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1160,7 +1160,7 @@ internal partial class Module1
     }
     if ((codeOR & 16U) != 0U)
     {
-      if (Module1.ClipAgainstPlane16(current, tmp1) < 3)
+      if (Module1.jah(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1169,7 +1169,7 @@ internal partial class Module1
     }
     if ((codeOR & 32U) != 0U)
     {
-      if (Module1.ClipAgainstPlane32(current, tmp1) < 3)
+      if (Module1.jal(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1178,7 +1178,7 @@ internal partial class Module1
     }
     if ((codeOR & 2U) != 0U)
     {
-      if (Module1.ClipAgainstPlane2(current, tmp1) < 3)
+      if (Module1.jaj(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1187,7 +1187,7 @@ internal partial class Module1
     }
     if ((codeOR & 4U) != 0U)
     {
-      if (Module1.ClipAgainstPlane4(current, tmp1) < 3)
+      if (Module1.jap(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1196,7 +1196,7 @@ internal partial class Module1
     }
     if ((codeOR & 64U) != 0U)
     {
-      if (Module1.ClipAgainstPlane64(current, tmp1) < 3)
+      if (Module1.jan(current, tmp1) < 3)
         return null;
       tmp2 = tmp1;
     }
@@ -1209,7 +1209,7 @@ internal partial class Module1
     ClipVertexListC* swap;
     if ((codeOR & 1U) != 0U)
     {
-      if (Module1.ClipAgainstPlane1(source, tmp1) < 3)
+      if (Module1.jae(source, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1218,7 +1218,7 @@ internal partial class Module1
     }
     if ((codeOR & 16U) != 0U)
     {
-      if (Module1.ClipAgainstPlane16(current, tmp1) < 3)
+      if (Module1.jag(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1227,7 +1227,7 @@ internal partial class Module1
     }
     if ((codeOR & 32U) != 0U)
     {
-      if (Module1.ClipAgainstPlane32(current, tmp1) < 3)
+      if (Module1.jak(current, tmp1) < 3)
         return null;
       current = tmp1;
       swap = tmp1;
@@ -1236,7 +1236,7 @@ internal partial class Module1
     }
     if ((codeOR & 2U) != 0U)
     {
-      if (Module1.ClipAgainstPlane2(current, tmp1) < 3)
+      if (Module1.jai(current, tmp1) < 3)
         return null;
       tmp2 = tmp1;
     }

@@ -230,7 +230,7 @@ internal unsafe partial class Module1
         }
         else if (num != 0L)
         {
-            ptr = @new(num, null);
+            ptr = @new(num);
         }
         else
         {

@@ -47,7 +47,7 @@ internal static int ExitListCount;
 internal static ulong __exit_list_size_app_domain;
 [FixedAddressValueType]
 internal static delegate*<void>* __onexitbegin_app_domain;
-internal static OdRxModule* ModuleObject;
+internal static OdRxModule* djg;
 
 /// <summary>
 /// Pointers encoded with EncodePointer only become usable again after DecodePointer in the same
@@ -1109,11 +1109,19 @@ internal static extern void ClearRegistrationContextEx();
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern OdRxModule* CreateRegistrationModule(long instance);
+internal static extern OdRxModule* inf(long instance);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 internal static extern void* AllocateAligned(ulong size);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void* @new(ulong size);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern void* img(ulong count);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1129,19 +1137,19 @@ internal static extern int CompareStringChars(OdString* self, char* text);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void ReleaseFrameAnchorBufferRef(OdRefCounter* buffer);
+internal static extern void ivd(OdRefCounter* buffer);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void ReleaseLayerSeedBufferRef(OdRefCounter* buffer);
+internal static extern void iuz(OdRefCounter* buffer);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void ReleaseJasperGimbalBufferRef(OdRefCounter* buffer);
+internal static extern void iux(OdRefCounter* buffer);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void ReleaseSpruceLatchBufferRef(OdRefCounter* buffer);
+internal static extern void iut(OdRefCounter* buffer);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1157,15 +1165,15 @@ internal static extern void ReleasePoint2dBuffer(OdRefCounter* buffer);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void ReleaseBlockReferenceNodeImpl(OdGsBlockReferenceNodeImpl* node);
+internal static extern void iek(OdGsBlockReferenceNodeImpl* node);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void* DeleteViewProps(ViewProps* self, uint flags);
+internal static extern void* iza(ViewProps* self, uint flags);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssertStoredPointIndex(ScopeTicket* array, uint index);
+internal static extern void ivp(ScopeTicket* array, uint index);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1185,7 +1193,7 @@ internal static extern void AssertUIntIndex(FernValve* array, uint index);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void CopyStoredPointBufferIfShared(ScopeTicket* array);
+internal static extern void hfx(ScopeTicket* array);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1213,7 +1221,7 @@ internal static extern void DestroyStoredPointRange(ScopeTicket* points, NPC._St
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssignDatabasePointer(NativeBlock038* self, OdDbDatabase* database);
+internal static extern void iyb(NativeBlock038* self, OdDbDatabase* database);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1237,15 +1245,15 @@ internal static extern void AssignIsolationStatePointer(IsolationStateRef* self,
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssignVertexBufferPointer(VertexBufferRef* self, long vertexBuffer);
+internal static extern void iwr(VertexBufferRef* self, long vertexBuffer);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssignResourcePointer(ResourceRef* self, long resource);
+internal static extern void iwz(ResourceRef* self, long resource);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void QueryViewportTable(NativeBlock132* self, long rxObject);
+internal static extern void jmc(NativeBlock132* self, long rxObject);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1269,7 +1277,7 @@ internal static extern long BuyListHead(std.ListAllocator* allocator);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern long BuyListHead(std.VectorIterator* allocator);
+internal static extern long jbj(std.VectorIterator* allocator);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1277,7 +1285,7 @@ internal static extern void FreeListHead(std.NativeBlock16Layout126* list, std.L
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void FreeListHead(std.NativeBlock16Layout110* list, std.VectorIterator* allocator);
+internal static extern void jbg(std.NativeBlock16Layout110* list, std.VectorIterator* allocator);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1302,74 +1310,74 @@ internal static extern void PushULongBack(std.Chunk24* vector, ulong* value);
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest1(Point4f* A, Point4f* B);
+internal static extern bool izo(Point4f* A, Point4f* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest1(Point4d* A, Point4d* B);
+internal static extern bool izp(Point4d* A, Point4d* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest16(Point4f* A, Point4f* B);
+internal static extern bool izq(Point4f* A, Point4f* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest16(Point4d* A, Point4d* B);
+internal static extern bool izr(Point4d* A, Point4d* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest32(Point4f* A, Point4f* B);
+internal static extern bool izu(Point4f* A, Point4f* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest32(Point4d* A, Point4d* B);
+internal static extern bool izv(Point4d* A, Point4d* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest2(Point4f* A, Point4f* B);
+internal static extern bool izs(Point4f* A, Point4f* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest2(Point4d* A, Point4d* B);
+internal static extern bool izt(Point4d* A, Point4d* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest4(Point4f* A, Point4f* B);
+internal static extern bool izy(Point4f* A, Point4f* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest4(Point4d* A, Point4d* B);
+internal static extern bool izz(Point4d* A, Point4d* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest64(Point4f* A, Point4f* B);
+internal static extern bool izw(Point4f* A, Point4f* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool PassesPlaneTest64(Point4d* A, Point4d* B);
+internal static extern bool izx(Point4d* A, Point4d* B);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+internal static extern int jae(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+internal static extern int jaf(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+internal static extern int jae(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1377,15 +1385,19 @@ internal static extern int ClipAgainstPlane1(Clipper.ClipVertexListD* source, Cl
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+internal static extern int jaf(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+internal static extern int jag(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+internal static extern int jah(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int jag(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1393,15 +1405,19 @@ internal static extern int ClipAgainstPlane16(Clipper.ClipVertexListD* source, C
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+internal static extern int jah(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+internal static extern int jak(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+internal static extern int jal(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int jak(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1409,15 +1425,19 @@ internal static extern int ClipAgainstPlane32(Clipper.ClipVertexListD* source, C
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+internal static extern int jal(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+internal static extern int jai(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+internal static extern int jaj(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int jai(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1425,33 +1445,37 @@ internal static extern int ClipAgainstPlane2(Clipper.ClipVertexListD* source, Cl
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+internal static extern int jaj(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+internal static extern int jao(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+internal static extern int jap(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane4(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
+internal static extern int jao(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
+internal static extern int jap(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
+internal static extern int jam(Clipper.ClipVertexListA* source, Clipper.ClipVertexListA* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+internal static extern int jan(Clipper.ClipVertexListB* source, Clipper.ClipVertexListB* result);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern int ClipAgainstPlane64(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
+internal static extern int jam(Clipper.ClipVertexListC* source, Clipper.ClipVertexListC* result);
+[DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
+[MethodImpl(MethodImplOptions.Unmanaged)]
+[SuppressUnmanagedCodeSecurity]
+internal static extern int jan(Clipper.ClipVertexListD* source, Clipper.ClipVertexListD* result);
 }
