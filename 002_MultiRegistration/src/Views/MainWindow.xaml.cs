@@ -1,5 +1,7 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using MultiRegistration.Helpers;
 using MultiRegistration.ViewModels;
 using MultiRegistration.ViewModels.General;
@@ -11,10 +13,31 @@ namespace MultiRegistration.Views
         public MainWindow()
         {
             InitializeComponent();
-            GroupsListView.GroupStyle.Add((GroupStyle)FindResource("GroupsGrouping"));
 
             var model = new MainViewModel();
             DataContext = model;            
+            GroupsListView.AddHandler(GridViewColumnHeader.ClickEvent, new RoutedEventHandler((s, e) => SortByColumn(e, model.CanSortGroups, model.GroupsCollection)));
+            RefPointsListView.AddHandler(GridViewColumnHeader.ClickEvent, new RoutedEventHandler((s, e) => SortByColumn(e, model.CanSortRefPoints, model.RefPointsCollection)));
+        }
+
+        /// <summary>
+        /// A column header's click sorts an ungrouped list by the property the column shows, and a
+        /// second click reverses it; other buttons' clicks (scroll bars, expanders) are ignored.
+        /// </summary>
+        private static void SortByColumn(RoutedEventArgs e, bool canSort, CollectionViewSource collection)
+        {
+            var column = (e.OriginalSource as GridViewColumnHeader)?.Column;
+            if (!canSort || column == null)
+                return;
+            var path = ((Binding)column.DisplayMemberBinding).Path.Path;
+            // The error column shows a number as text; sort by the number, not the text.
+            if (path == "DisplayError")
+                path = "Error";
+            var ascending = new SortDescription(path, ListSortDirection.Ascending);
+            var direction = collection.SortDescriptions.Count > 0 && collection.SortDescriptions[0] == ascending
+                ? ListSortDirection.Descending : ListSortDirection.Ascending;
+            collection.SortDescriptions.Clear();
+            collection.SortDescriptions.Add(new SortDescription(path, direction));
         }
     }
 
