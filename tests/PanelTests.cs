@@ -308,6 +308,11 @@ namespace Tests
                 Assert.True(Node(tree, "Общий план").IsExpanded);
                 Assert.True(Node(tree, "Корпус Б").IsExpanded);
                 Assert.False(Node(tree, "Корпус А").IsExpanded);
+
+                Application.DocumentManager.Close(site);
+                Node(tree, "Общий план").Collapse();
+                Helper.saveNamedViewEx("Сверху");
+                Assert.False(Node(tree, "Общий план").IsExpanded);
             }
         }
 

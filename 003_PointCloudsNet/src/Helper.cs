@@ -41,6 +41,7 @@ namespace PointCloudsNet
                 return;
 
             var transactionManager = doc.Database.TransactionManager;
+            using (doc.LockDocument())
             using (var tr = transactionManager.StartTransaction())
             {
                 ObjectId vptrId = ObjectId.Null;

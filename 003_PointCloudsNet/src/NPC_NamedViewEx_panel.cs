@@ -224,8 +224,13 @@ namespace PointCloudsNet
         public void DocumentToBeDestroyed(object senderObj, DocumentCollectionEventArgs docColDocActEvtArgs)
         {
             RemoveDocumentEvents(docColDocActEvtArgs.Document);
-            // currentDoc is cleared whichever document closes. The next activation sets it again.
-            currentDoc = null;
+            // currentDoc is cleared only when it closes, and its views go with it. The next
+            // activation sets it again.
+            if (docColDocActEvtArgs.Document == currentDoc)
+            {
+                tlNamedViews.Nodes.Clear();
+                currentDoc = null;
+            }
             if (expantNodes.ContainsKey(docColDocActEvtArgs.Document))
             {
                 expantNodes.Remove(docColDocActEvtArgs.Document);
@@ -517,6 +522,7 @@ namespace PointCloudsNet
             if (activeDoc.Database.TryGetObjectId(h, out idNV))
             {
                 TransactionManager tm = activeDoc.Database.TransactionManager;
+                using (DocumentLock docLock = activeDoc.LockDocument())
                 using (Transaction tr = tm.StartTransaction())
                 {
                     ViewTableRecord view = tm.GetObject(idNV, OpenMode.ForWrite) as Teigha.DatabaseServices.ViewTableRecord;
@@ -727,6 +733,12 @@ namespace PointCloudsNet
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                RemoveGlobalEvents();
+                RemoveDocumentEvents(currentDoc);
+                HostMgd.Native.VisualManager.ThemeChangedEvent -= visMan_PropChangedEvent;
             }
             base.Dispose(disposing);
         }

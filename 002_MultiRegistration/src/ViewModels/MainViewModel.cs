@@ -770,9 +770,8 @@ namespace MultiRegistration.ViewModels
                                 refPoint.Error = error.Value;
                             }
                         }
-                        // This is set before the identification prompt below. Commands that
-                        // require a completed registration are therefore already available if
-                        // identification starts a new registration.
+                        // This is set before the identification prompt below, which needs a
+                        // completed registration.
                         IsRegistrationComplete = true;
 
                         if (MultiRegistrationMain.Wrapper.isThereUnnamedRefsAfterReg())
@@ -1024,10 +1023,9 @@ namespace MultiRegistration.ViewModels
                         // Register will then see that renaming has already happened.
                         _wasRefPointsRenamed = true;
 
-                        // The wrapper's registration is reset before registering again.
-                        // IsRegistrationComplete is not cleared here; Register sets it again only
-                        // on success.
-                        MultiRegistrationMain.Wrapper.resetRegistration();
+                        // The registration is reset before registering again; Register sets
+                        // IsRegistrationComplete again only on success.
+                        ResetRegistration();
                         Register();
                     }
                     else
