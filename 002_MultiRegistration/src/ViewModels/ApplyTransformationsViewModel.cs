@@ -108,14 +108,14 @@ namespace MultiRegistration.ViewModels
             {
                 if (!MultiRegistrationMain.Wrapper.ApplyTransformations())
                 {
-                    MessageBox.Show(Resources.MessageBox_ApplyTransformations, Resources.MessageBox_Error, MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(Resources.MessageBox_ApplyTransformations, Resources.MessageBox_Error, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
             else
             {
                 if (!MultiRegistrationMain.Wrapper.ApplyTransformation(SelectedGroup.Id, SelectedPointCloud.Id))
                 {
-                    MessageBox.Show(Resources.MessageBox_ApplyTransformations, Resources.MessageBox_Error, MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(Resources.MessageBox_ApplyTransformations, Resources.MessageBox_Error, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
         }

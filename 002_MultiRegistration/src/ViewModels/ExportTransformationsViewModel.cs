@@ -15,7 +15,7 @@ namespace MultiRegistration.ViewModels
     {
         private string _directory;
         private MatrixTypeViewModel _selectedMatrixType;
-        private RelayCommand _selectFileCommand;
+        private RelayCommand _selectDirCommand;
         private RelayCommand _applyCommand;
         private RelayCommand _closeCommand;
 
@@ -54,18 +54,17 @@ namespace MultiRegistration.ViewModels
             }
         }
 
-        public ICommand SelectFileCommand
+        public ICommand SelectDirCommand
         {
             get
             {
-                return _selectFileCommand ?? (_selectFileCommand = new RelayCommand(x => SelectFile()));
+                return _selectDirCommand ?? (_selectDirCommand = new RelayCommand(x => SelectDir()));
             }
         }
         /// <summary>
-        /// Despite the name this picks a folder, not a file; cancelling keeps the previous
-        /// directory.
+        /// Picks a folder; cancelling keeps the previous directory.
         /// </summary>
-        private void SelectFile()
+        private void SelectDir()
         {
             var dialog = new FolderBrowserDialog();
             if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)

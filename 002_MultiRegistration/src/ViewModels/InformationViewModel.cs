@@ -51,7 +51,7 @@ namespace MultiRegistration.ViewModels
                 // the same order used to build the filter.
                 if (!MultiRegistrationMain.Wrapper.saveInfo(dialog.FileName, list.Keys.ElementAt(dialog.FilterIndex - 1)))
                 {
-                    MessageBox.Show(Resources.MessageBox_Information, Resources.MessageBox_Error, MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(Resources.MessageBox_Information, Resources.MessageBox_Error, MessageBoxButton.OK, MessageBoxImage.Error);
                 }
                 else
                     DialogResult = true;

@@ -10,7 +10,6 @@ using System.Linq;
 using System.Collections.ObjectModel;
 using System.Windows.Data;
 using System.Windows.Input;
-using CommandManager = HostMgd.ApplicationServices.CommandManager;
 
 namespace MultiRegistration.ViewModels
 {
@@ -64,8 +63,8 @@ namespace MultiRegistration.ViewModels
         {
             // Both expanders start open. FoldAll and UnfoldAll later change these flags and raise
             // the change notification themselves, because the auto-properties do not.
-            AreAllGroupsExpanded1 = true;
-            AreAllGroupsExpanded2 = true;
+            AreAllGroupsExpandedOnGroupsTab = true;
+            AreAllGroupsExpandedOnRefPointsTab = true;
             IsGroupsLoaded = false;
             IsRegistrationComplete = false;
 
@@ -274,14 +273,14 @@ namespace MultiRegistration.ViewModels
         }
 
         /// <summary>
-        /// Gets or sets flag which determines if first GroupExpander is expanded
+        /// Gets or sets whether the group expanders on the groups tab are expanded
         /// </summary>
-        public bool AreAllGroupsExpanded1 { get; set; }
+        public bool AreAllGroupsExpandedOnGroupsTab { get; set; }
 
         /// <summary>
-        /// Gets or sets flag which determines if second GroupExpander is expanded
+        /// Gets or sets whether the group expanders on the reference points tab are expanded
         /// </summary>
-        public bool AreAllGroupsExpanded2 { get; set; }
+        public bool AreAllGroupsExpandedOnRefPointsTab { get; set; }
 
         /// <summary>
         /// Gets or sets if groups are loaded
@@ -2303,13 +2302,13 @@ namespace MultiRegistration.ViewModels
             if (IsGroupsTabActivated)
             {
                 // Only the expander flag of the active tab changes. The other tab keeps its state.
-                AreAllGroupsExpanded1 = false;
-                OnPropertyChanged(() => AreAllGroupsExpanded1);
+                AreAllGroupsExpandedOnGroupsTab = false;
+                OnPropertyChanged(() => AreAllGroupsExpandedOnGroupsTab);
             }
             else if (IsRefPointsTabActivated)
             {
-                AreAllGroupsExpanded2 = false;
-                OnPropertyChanged(() => AreAllGroupsExpanded2);
+                AreAllGroupsExpandedOnRefPointsTab = false;
+                OnPropertyChanged(() => AreAllGroupsExpandedOnRefPointsTab);
             }
         }
 
@@ -2333,13 +2332,13 @@ namespace MultiRegistration.ViewModels
         {
             if (IsGroupsTabActivated)
             {
-                AreAllGroupsExpanded1 = true;
-                OnPropertyChanged(() => AreAllGroupsExpanded1);
+                AreAllGroupsExpandedOnGroupsTab = true;
+                OnPropertyChanged(() => AreAllGroupsExpandedOnGroupsTab);
             }
             else if (IsRefPointsTabActivated)
             {
-                AreAllGroupsExpanded2 = true;
-                OnPropertyChanged(() => AreAllGroupsExpanded2);
+                AreAllGroupsExpandedOnRefPointsTab = true;
+                OnPropertyChanged(() => AreAllGroupsExpandedOnRefPointsTab);
             }
         }
 

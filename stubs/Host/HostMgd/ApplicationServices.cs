@@ -20,13 +20,6 @@ namespace HostMgd.ApplicationServices
         public static DocumentCollection DocumentManager { get; } = new DocumentCollection();
     }
 
-    /// <summary>
-    /// The host's command manager; nothing of it is called.
-    /// </summary>
-    public class CommandManager
-    {
-    }
-
     public class DocumentCollectionEventArgs : EventArgs
     {
         public DocumentCollectionEventArgs(Document document)
