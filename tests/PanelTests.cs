@@ -93,7 +93,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N1_OpenShowsTheViewsAsATreeWithClipIcons()
+        public void OpenShowsTheViewsAsATreeWithClipIcons()
         {
             using (var drawings = new Drawings())
             {
@@ -107,7 +107,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N2_AddSavesTheCurrentViewAndClipUnderTheTypedName()
+        public void AddSavesTheCurrentViewAndClipUnderTheTypedName()
         {
             using (var drawings = new Drawings())
             {
@@ -127,7 +127,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N3_RenameByLabelEdit()
+        public void RenameByLabelEdit()
         {
             using (var drawings = new Drawings())
             {
@@ -171,7 +171,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N4_DeleteRemovesTheViewAndAllUnderItByButtonMenuAndKey()
+        public void DeleteRemovesTheViewAndAllUnderItByButtonMenuAndKey()
         {
             using (var drawings = new Drawings())
             {
@@ -214,7 +214,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N5_DragAndDropMovesAViewUnderAnotherOrToTheRoot()
+        public void DragAndDropMovesAViewUnderAnotherOrToTheRoot()
         {
             using (var drawings = new Drawings())
             {
@@ -250,7 +250,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N6_ApplyViewAndClipViewOnlyClipOnly()
+        public void ApplyViewAndClipViewOnlyClipOnly()
         {
             using (var drawings = new Drawings())
             {
@@ -276,7 +276,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N7_TheTreeFollowsTheDrawingAndKeepsExpandedNodesPerDrawing()
+        public void TheTreeFollowsTheDrawingAndKeepsExpandedNodesPerDrawing()
         {
             using (var drawings = new Drawings())
             {
@@ -317,7 +317,7 @@ namespace Tests
         }
 
         [Fact]
-        public void N8_ColoursComeFromTheHostThemeAndFollowItsChanges()
+        public void ColoursComeFromTheHostThemeAndFollowItsChanges()
         {
             using (var drawings = new Drawings())
             {

@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Jobs R1-R5 through MultiRegistratorWrapper on groups.drw: Scan 1 (A B C D), Scan 2 (A B C and
+    /// MultiRegistratorWrapper on groups.drw: Scan 1 (A B C D), Scan 2 (A B C and
     /// an unnamed point), Scan 3 (A B E), Scan 4 (A B C).
     /// </summary>
     public class RegistrationGroupsTests : System.IDisposable

@@ -193,7 +193,6 @@ namespace PointCloudsNet
                 {
                     return;
                 }
-                Editor ed = doc.Editor;
                 FillTreeContent(doc, tlNamedViews);
                 return;
 
@@ -555,7 +554,6 @@ namespace PointCloudsNet
                 return;
             }
             actionDo = true;
-            TreeNode node = this.tlNamedViews.SelectedNode;
             DeleteNodeWithNView(this.tlNamedViews.SelectedNode);
             actionDo = false;
         }

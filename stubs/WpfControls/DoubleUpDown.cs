@@ -30,7 +30,7 @@ namespace WpfControls
             var picker = (DoubleUpDown)d;
             double parsed;
             bool same = double.TryParse(picker.Text, NumberStyles.Float, CultureInfo.CurrentCulture, out parsed)
-                ? (double?)parsed == picker.Value
+                ? parsed == picker.Value
                 : picker.Value == null;
             if (!same)
                 picker.Text = picker.Value.HasValue ? picker.Value.Value.ToString(CultureInfo.CurrentCulture) : "";

@@ -103,7 +103,7 @@ namespace WpfControls
             if (points.Count < 2)
                 return;
             var figure = new PathFigure(new Point(points[0].X, points[0].Y),
-                points.Skip(1).Select(x => (PathSegment)new LineSegment(new Point(x.X, x.Y), true)), closed);
+                points.Skip(1).Select(x => new LineSegment(new Point(x.X, x.Y), true)), closed);
             Pen pen = null;
             if (stroke.IsVisible() && thickness > 0)
             {
