@@ -76,23 +76,23 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static void ReleaseAibBuffer(global::Clipper.ClipVertexListC* a)
+    internal static void ReleaseClipVertexListCBuffer(global::Clipper.ClipVertexListC* a)
     {
         ReleaseCacheBufferRef((OdRefCounter*)(*(long*)a - 16));
     }
 
-    internal static void ReleaseAicBuffer(global::Clipper.ClipVertexListD* a)
+    internal static void ReleaseClipVertexListDBuffer(global::Clipper.ClipVertexListD* a)
     {
         ReleaseArenaBufferRef((OdRefCounter*)(*(long*)a - 16));
     }
 
-    internal static global::Clipper.ClipVertexListD._VertexDataWrapper* AdvanceAicWrapper(global::Clipper.ClipVertexListD._VertexDataWrapper* a, uint val)
+    internal static global::Clipper.ClipVertexListD._VertexDataWrapper* AdvanceClipVertexListDWrapper(global::Clipper.ClipVertexListD._VertexDataWrapper* a, uint val)
     {
         *(int*)a += (int)val;
         return a;
     }
 
-    internal static global::Clipper.ClipVertexListD._VertexDataWrapper* IncrementAicWrapper(global::Clipper.ClipVertexListD._VertexDataWrapper* a)
+    internal static global::Clipper.ClipVertexListD._VertexDataWrapper* IncrementClipVertexListDWrapper(global::Clipper.ClipVertexListD._VertexDataWrapper* a)
     {
         *(int*)a = *(int*)a + 1;
         return a;
@@ -103,7 +103,7 @@ internal unsafe partial class Module1
     /// first, and the old buffer is released afterwards. With this order, assigning a handle to
     /// itself never drops the count to zero and frees the buffer it is about to keep.
     /// </summary>
-    internal static global::ArenaHandle* AssignAjhBufferRef(global::ArenaHandle* a, global::ArenaHandle* source)
+    internal static global::ClipVertex3dArray* AssignClipVertex3dArrayBufferRef(global::ClipVertex3dArray* a, global::ClipVertex3dArray* source)
     {
         IncrementRefCounter((OdRefCounter*)(*(long*)source - 16));
         ReleaseArenaBufferRef((OdRefCounter*)(*(long*)a - 16));
@@ -111,7 +111,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void ReleaseAjhBuffer(global::ArenaHandle* a)
+    internal static void ReleaseClipVertex3dArrayBuffer(global::ClipVertex3dArray* a)
     {
         ReleaseArenaBufferRef((OdRefCounter*)(*(long*)a - 16));
     }
@@ -121,7 +121,7 @@ internal unsafe partial class Module1
     /// copied before the pointer is handed out, so a write through it cannot change other handles
     /// that share the same data.
     /// </summary>
-    internal static global::Clipper.ClipVertex3d* GetUniqueAjhElementAt(global::ArenaHandle* a, uint index)
+    internal static global::Clipper.ClipVertex3d* GetUniqueClipVertex3dArrayElementAt(global::ClipVertex3dArray* a, uint index)
     {
         AssertArenaIndex(a, index);
         CopyArenaBufferIfShared(a);
@@ -134,19 +134,19 @@ internal unsafe partial class Module1
     /// This is the read-only variant. It does not copy, so callers must not write through the
     /// result while the buffer is shared.
     /// </summary>
-    internal static global::Clipper.ClipVertex3d* GetAjhElementAt(global::ArenaHandle* a, uint index)
+    internal static global::Clipper.ClipVertex3d* GetClipVertex3dArrayElementAt(global::ClipVertex3dArray* a, uint index)
     {
         AssertArenaIndex(a, index);
         return (global::Clipper.ClipVertex3d*)((long)(index * 40ul) + *(long*)a);
     }
 
-    internal static global::Clipper.ClipVertexListC._VertexDataWrapper* AdvanceAibWrapper(global::Clipper.ClipVertexListC._VertexDataWrapper* a, uint val)
+    internal static global::Clipper.ClipVertexListC._VertexDataWrapper* AdvanceClipVertexListCWrapper(global::Clipper.ClipVertexListC._VertexDataWrapper* a, uint val)
     {
         *(int*)a += (int)val;
         return a;
     }
 
-    internal static global::Clipper.ClipVertexListC._VertexDataWrapper* IncrementAibWrapper(global::Clipper.ClipVertexListC._VertexDataWrapper* a)
+    internal static global::Clipper.ClipVertexListC._VertexDataWrapper* IncrementClipVertexListCWrapper(global::Clipper.ClipVertexListC._VertexDataWrapper* a)
     {
         *(int*)a = *(int*)a + 1;
         return a;
@@ -156,7 +156,7 @@ internal unsafe partial class Module1
     /// The source is add-ref'd before the old buffer is released, so self-assignment cannot free
     /// the live buffer.
     /// </summary>
-    internal static global::CacheHandle* AssignAjiBufferRef(global::CacheHandle* a, global::CacheHandle* source)
+    internal static global::ClipVertex2dArray* AssignClipVertex2dArrayBufferRef(global::ClipVertex2dArray* a, global::ClipVertex2dArray* source)
     {
         IncrementRefCounter((OdRefCounter*)(*(long*)source - 16));
         ReleaseCacheBufferRef((OdRefCounter*)(*(long*)a - 16));
@@ -164,7 +164,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void ReleaseAjiBuffer(global::CacheHandle* a)
+    internal static void ReleaseClipVertex2dArrayBuffer(global::ClipVertex2dArray* a)
     {
         ReleaseCacheBufferRef((OdRefCounter*)(*(long*)a - 16));
     }
@@ -173,44 +173,44 @@ internal unsafe partial class Module1
     /// Same copy-on-write rule as the 40-byte version, but each element here is 20 bytes. For
     /// example, index 5 gives offset 100.
     /// </summary>
-    internal static global::Clipper.ClipVertex2d* GetUniqueAjiElementAt(global::CacheHandle* a, uint index)
+    internal static global::Clipper.ClipVertex2d* GetUniqueClipVertex2dArrayElementAt(global::ClipVertex2dArray* a, uint index)
     {
         AssertCacheIndex(a, index);
         CopyCacheBufferIfShared(a);
         return (global::Clipper.ClipVertex2d*)((long)(index * 20ul) + *(long*)a);
     }
 
-    internal static global::Clipper.ClipVertex2d* GetAjiElementAt(global::CacheHandle* a, uint index)
+    internal static global::Clipper.ClipVertex2d* GetClipVertex2dArrayElementAt(global::ClipVertex2dArray* a, uint index)
     {
         AssertCacheIndex(a, index);
         return (global::Clipper.ClipVertex2d*)((long)(index * 20ul) + *(long*)a);
     }
 
-    internal static global::Clipper.ClipVertexListB._VertexDataWrapper* AdvanceAiaWrapper(global::Clipper.ClipVertexListB._VertexDataWrapper* a, uint val)
+    internal static global::Clipper.ClipVertexListB._VertexDataWrapper* AdvanceClipVertexListBWrapper(global::Clipper.ClipVertexListB._VertexDataWrapper* a, uint val)
     {
         *(int*)a += (int)val;
         return a;
     }
 
-    internal static global::Clipper.ClipVertexListB._VertexDataWrapper* IncrementAiaWrapper(global::Clipper.ClipVertexListB._VertexDataWrapper* a)
+    internal static global::Clipper.ClipVertexListB._VertexDataWrapper* IncrementClipVertexListBWrapper(global::Clipper.ClipVertexListB._VertexDataWrapper* a)
     {
         *(int*)a = *(int*)a + 1;
         return a;
     }
 
-    internal static global::Clipper.ClipVertexListA._VertexDataWrapper* AdvanceAhzWrapper(global::Clipper.ClipVertexListA._VertexDataWrapper* a, uint val)
+    internal static global::Clipper.ClipVertexListA._VertexDataWrapper* AdvanceClipVertexListAWrapper(global::Clipper.ClipVertexListA._VertexDataWrapper* a, uint val)
     {
         *(int*)a += (int)val;
         return a;
     }
 
-    internal static global::Clipper.ClipVertexListA._VertexDataWrapper* IncrementAhzWrapper(global::Clipper.ClipVertexListA._VertexDataWrapper* a)
+    internal static global::Clipper.ClipVertexListA._VertexDataWrapper* IncrementClipVertexListAWrapper(global::Clipper.ClipVertexListA._VertexDataWrapper* a)
     {
         *(int*)a = *(int*)a + 1;
         return a;
     }
 
-    internal static global::std.NativeBlock16Layout110* CastToAdaPointer(global::std.NativeBlock16Layout17* a)
+    internal static global::std.NativeBlock16Layout110* CastToListContainerPointer(global::std.NativeBlock16Layout17* a)
     {
         return (std.NativeBlock16Layout110*)a;
     }
@@ -240,37 +240,37 @@ internal unsafe partial class Module1
         return (std.NativeBlock40Layout57*)ptr;
     }
 
-    internal static OdResBuf* GetResBufPointer(global::NativeBlock124* a)
+    internal static OdResBuf* GetResBufPointer(global::ResBufRef* a)
     {
         return (OdResBuf*)(*(long*)a);
     }
 
-    internal static void ReleaseAjiBufferBlock(global::CacheHandle.Buffer* a)
+    internal static void AddRefClipVertex2dArrayBuffer(global::ClipVertex2dArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static void ReleaseAjhBufferBlock(global::ArenaHandle.Buffer* a)
+    internal static void AddRefClipVertex3dArrayBuffer(global::ClipVertex3dArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static global::ArenaHandle.Buffer* GetAjhBufferHeader(global::ArenaHandle* a)
+    internal static global::ClipVertex3dArray.Buffer* GetClipVertex3dArrayBufferHeader(global::ClipVertex3dArray* a)
     {
-        return (global::ArenaHandle.Buffer*)(*(long*)a - 16L);
+        return (global::ClipVertex3dArray.Buffer*)(*(long*)a - 16L);
     }
 
-    internal static global::CacheHandle.Buffer* GetAjiBufferHeader(global::CacheHandle* a)
+    internal static global::ClipVertex2dArray.Buffer* GetClipVertex2dArrayBufferHeader(global::ClipVertex2dArray* a)
     {
-        return (global::CacheHandle.Buffer*)(*(long*)a - 16L);
+        return (global::ClipVertex2dArray.Buffer*)(*(long*)a - 16L);
     }
 
-    internal static global::Clipper.ClipVertex3d* PassThroughTf(global::Clipper.ClipVertex3d* a)
+    internal static global::Clipper.ClipVertex3d* PassThroughClipVertex3d(global::Clipper.ClipVertex3d* a)
     {
         return a;
     }
 
-    internal static global::Clipper.ClipVertex2d* PassThroughTe(global::Clipper.ClipVertex2d* a)
+    internal static global::Clipper.ClipVertex2d* PassThroughClipVertex2d(global::Clipper.ClipVertex2d* a)
     {
         return a;
     }
@@ -280,85 +280,85 @@ internal unsafe partial class Module1
     /// they modify it.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsAjhShared(global::ArenaHandle* a)
+    internal static bool IsClipVertex3dArrayShared(global::ClipVertex3dArray* a)
     {
         // The header is read 16 bytes before the data pointer, the same layout used by the release
         // and assign helpers.
         return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
-    internal static void DestroyTfRange(global::Clipper.ClipVertex3d* objects, uint numObjects)
+    internal static void DestroyClipVertex3dRange(global::Clipper.ClipVertex3d* objects, uint numObjects)
     {
     }
 
-    internal static void ConstructTfRange(global::Clipper.ClipVertex3d* pDestination, uint numObjects)
+    internal static void ConstructClipVertex3dRange(global::Clipper.ClipVertex3d* pDestination, uint numObjects)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsAjiShared(global::CacheHandle* a)
+    internal static bool IsClipVertex2dArrayShared(global::ClipVertex2dArray* a)
     {
         return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
-    internal static void DestroyTeRange(global::Clipper.ClipVertex2d* objects, uint numObjects)
+    internal static void DestroyClipVertex2dRange(global::Clipper.ClipVertex2d* objects, uint numObjects)
     {
     }
 
-    internal static void ConstructTeRange(global::Clipper.ClipVertex2d* pDestination, uint numObjects)
-    {
-    }
-
-    [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AlwaysFalseTf()
-    {
-        return false;
-    }
-
-    internal static void DestroyTf(global::Clipper.ClipVertex3d* pObject)
-    {
-    }
-
-    internal static void ConstructTf(global::Clipper.ClipVertex3d* pObject)
+    internal static void ConstructClipVertex2dRange(global::Clipper.ClipVertex2d* pDestination, uint numObjects)
     {
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool AlwaysFalseTe()
+    internal static bool AlwaysFalseClipVertex3d()
     {
         return false;
     }
 
-    internal static void DestroyTe(global::Clipper.ClipVertex2d* pObject)
+    internal static void DestroyClipVertex3d(global::Clipper.ClipVertex3d* pObject)
     {
     }
 
-    internal static void ConstructTe(global::Clipper.ClipVertex2d* pObject)
+    internal static void ConstructClipVertex3d(global::Clipper.ClipVertex3d* pObject)
     {
     }
 
-    internal static void SwapAhzPointers(global::Clipper.ClipVertexListA** _Left, global::Clipper.ClipVertexListA** _Right)
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool AlwaysFalseClipVertex2d()
+    {
+        return false;
+    }
+
+    internal static void DestroyClipVertex2d(global::Clipper.ClipVertex2d* pObject)
+    {
+    }
+
+    internal static void ConstructClipVertex2d(global::Clipper.ClipVertex2d* pObject)
+    {
+    }
+
+    internal static void SwapClipVertexListAPointers(global::Clipper.ClipVertexListA** _Left, global::Clipper.ClipVertexListA** _Right)
     {
         global::Clipper.ClipVertexListA* ptr = *(global::Clipper.ClipVertexListA**)_Left;
         *(long*)_Left = *(long*)_Right;
         *(long*)_Right = (long)ptr;
     }
 
-    internal static void SwapAiaPointers(global::Clipper.ClipVertexListB** _Left, global::Clipper.ClipVertexListB** _Right)
+    internal static void SwapClipVertexListBPointers(global::Clipper.ClipVertexListB** _Left, global::Clipper.ClipVertexListB** _Right)
     {
         global::Clipper.ClipVertexListB* ptr = *(global::Clipper.ClipVertexListB**)_Left;
         *(long*)_Left = *(long*)_Right;
         *(long*)_Right = (long)ptr;
     }
 
-    internal static void SwapAibPointers(global::Clipper.ClipVertexListC** _Left, global::Clipper.ClipVertexListC** _Right)
+    internal static void SwapClipVertexListCPointers(global::Clipper.ClipVertexListC** _Left, global::Clipper.ClipVertexListC** _Right)
     {
         global::Clipper.ClipVertexListC* ptr = *(global::Clipper.ClipVertexListC**)_Left;
         *(long*)_Left = *(long*)_Right;
         *(long*)_Right = (long)ptr;
     }
 
-    internal static void SwapAicPointers(global::Clipper.ClipVertexListD** _Left, global::Clipper.ClipVertexListD** _Right)
+    internal static void SwapClipVertexListDPointers(global::Clipper.ClipVertexListD** _Left, global::Clipper.ClipVertexListD** _Right)
     {
         global::Clipper.ClipVertexListD* ptr = *(global::Clipper.ClipVertexListD**)_Left;
         *(long*)_Left = *(long*)_Right;
@@ -374,7 +374,7 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static global::std.StringLess* PassThroughAdv(global::std.StringLess* _Arg)
+    internal static global::std.StringLess* PassThroughStringLess(global::std.StringLess* _Arg)
     {
         return _Arg;
     }
@@ -384,7 +384,7 @@ internal unsafe partial class Module1
         *(long*)_Obj = (long)(*(void**)a);
     }
 
-    internal static global::std.NativeBlock16Layout110* PassThroughAda(global::std.NativeBlock16Layout110* _Val)
+    internal static global::std.NativeBlock16Layout110* PassThroughListContainer(global::std.NativeBlock16Layout110* _Val)
     {
         return _Val;
     }
@@ -404,12 +404,12 @@ internal unsafe partial class Module1
         return CompareStringChars(_Left, GetStringChars(_Right)) < 0;
     }
 
-    internal static global::std.StringLess* CastToAdv(global::std.NativeBlock16Layout17* a)
+    internal static global::std.StringLess* CastToStringLess(global::std.NativeBlock16Layout17* a)
     {
         return (std.StringLess*)a;
     }
 
-    internal static global::std.VectorIterator* PassThroughAdu(global::std.VectorIterator* a)
+    internal static global::std.VectorIterator* PassThroughVectorIterator(global::std.VectorIterator* a)
     {
         return a;
     }
@@ -424,7 +424,7 @@ internal unsafe partial class Module1
         DestroyStringTreeNode((global::std.StringTreeNode*)a);
     }
 
-    internal static global::std.StringLess* CastToAdvFromAio(global::std.StringLessHolder* a)
+    internal static global::std.StringLess* CastToStringLess(global::std.StringLessHolder* a)
     {
         return (std.StringLess*)a;
     }
@@ -438,7 +438,7 @@ internal unsafe partial class Module1
         return 461168601842738790uL;
     }
 
-    internal static global::std.VectorIterator* CastToAdu(global::std.NativeBlock16Layout17* a)
+    internal static global::std.VectorIterator* CastToVectorIterator(global::std.NativeBlock16Layout17* a)
     {
         return (std.VectorIterator*)a;
     }
@@ -446,32 +446,32 @@ internal unsafe partial class Module1
     /// <summary>
     /// Matches GetMaxElementCount, so both size checks reject the same counts.
     /// </summary>
-    internal static ulong GetMaxAduCount(global::std.VectorIterator* A_0)
+    internal static ulong GetMaxVectorIteratorCount(global::std.VectorIterator* A_0)
     {
         return 461168601842738790uL;
     }
 
-    internal static global::std.VectorIterator* CastToAduFromAfy(global::std.AfyIterator* a)
+    internal static global::std.VectorIterator* CastToVectorIterator(global::std.AfyIterator* a)
     {
         return (std.VectorIterator*)a;
     }
 
-    internal static global::Clipper.ClipVertexListA** PassThroughAhzPointer(global::Clipper.ClipVertexListA** _Arg)
+    internal static global::Clipper.ClipVertexListA** PassThroughClipVertexListAPointer(global::Clipper.ClipVertexListA** _Arg)
     {
         return _Arg;
     }
 
-    internal static global::Clipper.ClipVertexListB** PassThroughAiaPointer(global::Clipper.ClipVertexListB** _Arg)
+    internal static global::Clipper.ClipVertexListB** PassThroughClipVertexListBPointer(global::Clipper.ClipVertexListB** _Arg)
     {
         return _Arg;
     }
 
-    internal static global::Clipper.ClipVertexListC** PassThroughAibPointer(global::Clipper.ClipVertexListC** _Arg)
+    internal static global::Clipper.ClipVertexListC** PassThroughClipVertexListCPointer(global::Clipper.ClipVertexListC** _Arg)
     {
         return _Arg;
     }
 
-    internal static global::Clipper.ClipVertexListD** PassThroughAicPointer(global::Clipper.ClipVertexListD** _Arg)
+    internal static global::Clipper.ClipVertexListD** PassThroughClipVertexListDPointer(global::Clipper.ClipVertexListD** _Arg)
     {
         return _Arg;
     }
@@ -481,7 +481,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static global::std.NativeBlock8Layout22* PassThroughVe(global::std.NativeBlock8Layout22* _Arg)
+    internal static global::std.NativeBlock8Layout22* PassThroughListIterator(global::std.NativeBlock8Layout22* _Arg)
     {
         return _Arg;
     }
@@ -575,7 +575,7 @@ internal unsafe partial class Module1
         return CompareStringChars(s1, GetStringChars(s2)) < 0;
     }
 
-    internal static OdResBuf* GetResBufHandle(global::NativeBlock124* a)
+    internal static OdResBuf* GetResBufHandle(global::ResBufRef* a)
     {
         return (OdResBuf*)(*(long*)a);
     }
@@ -589,12 +589,12 @@ internal unsafe partial class Module1
         memmove(pDestination, pSource, numElements * 8ul);
     }
 
-    internal static void ReleaseAcyBufferBlock(global::VioletCrank.Buffer* a)
+    internal static void AddRefDoubleArrayBuffer(global::DoubleArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static double* GetDoublePointer(global::VioletCrank* a)
+    internal static double* GetDoublePointer(global::DoubleArray* a)
     {
         return (double*)(*(long*)a);
     }
@@ -604,17 +604,17 @@ internal unsafe partial class Module1
         return oddbDwgClassMapDesc(64);
     }
 
-    internal static void ReleaseFwBufferBlock(global::RouteStamp.Buffer* a)
+    internal static void AddRefObjectIdArrayBuffer(global::ObjectIdArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static OdDbDatabase* GetDbDatabase(global::NativeBlock038* a)
+    internal static OdDbDatabase* GetDbDatabase(global::DatabaseRef* a)
     {
         return (OdDbDatabase*)(*(long*)a);
     }
 
-    internal static OdDbStub** GetDbStubPointer(global::JobReceipt* a)
+    internal static OdDbStub** GetDbStubPointer(global::DbStubArray* a)
     {
         return (OdDbStub**)(*(long*)a);
     }
@@ -623,7 +623,7 @@ internal unsafe partial class Module1
     /// The pointer is stored first and then gets a reference through the header 16 bytes before it.
     /// The previous value of a is overwritten without being released here.
     /// </summary>
-    internal static global::JobReceipt* AssignSwPointer(global::JobReceipt* a, global::JobReceipt* source)
+    internal static global::DbStubArray* AssignDbStubArrayPointer(global::DbStubArray* a, global::DbStubArray* source)
     {
         void* ptr = (void*)(*(long*)source);
         *(long*)a = (long)ptr;
@@ -631,7 +631,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void ReleaseSwBufferBlock(global::JobReceipt.Buffer* a)
+    internal static void AddRefDbStubArrayBuffer(global::DbStubArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
@@ -682,14 +682,14 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void ReleaseUrBufferBlock(global::SignalRoot.Buffer* a)
+    internal static void AddRefPoint3dArrayBuffer(global::Point3dArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static global::JobReceipt.Buffer* GetSwBufferHeader(global::JobReceipt* a)
+    internal static global::DbStubArray.Buffer* GetDbStubArrayBufferHeader(global::DbStubArray* a)
     {
-        return (global::JobReceipt.Buffer*)(*(long*)a - 16L);
+        return (global::DbStubArray.Buffer*)(*(long*)a - 16L);
     }
 
     internal static OdGeVector3d* TransformVector3d(OdGeVector3d* a, OdGeMatrix3d* xfm)
@@ -711,14 +711,14 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static void ReleaseFsBufferBlock(global::YarrowBinder.Buffer* a)
+    internal static void AddRefIntArrayBuffer(global::IntArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static global::YarrowBinder.Buffer* GetFsBufferHeader(global::YarrowBinder* a)
+    internal static global::IntArray.Buffer* GetIntArrayBufferHeader(global::IntArray* a)
     {
-        return (global::YarrowBinder.Buffer*)(*(long*)a - 16L);
+        return (global::IntArray.Buffer*)(*(long*)a - 16L);
     }
 
     internal static OdGePoint3d* TransformPoint3d(OdGePoint3d* a, OdGeMatrix3d* xfm)
@@ -732,9 +732,9 @@ internal unsafe partial class Module1
         return *(double*)a;
     }
 
-    internal static global::SignalRoot.Buffer* GetUrBufferHeader(global::SignalRoot* a)
+    internal static global::Point3dArray.Buffer* GetPoint3dArrayBufferHeader(global::Point3dArray* a)
     {
-        return (global::SignalRoot.Buffer*)(*(long*)a - 16L);
+        return (global::Point3dArray.Buffer*)(*(long*)a - 16L);
     }
 
     internal static OdGeVector3d* CastToVector3d(OdGePoint3d* a)
@@ -746,17 +746,17 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static global::RouteStamp.Buffer* GetFwBufferHeader(global::RouteStamp* a)
+    internal static global::ObjectIdArray.Buffer* GetObjectIdArrayBufferHeader(global::ObjectIdArray* a)
     {
-        return (global::RouteStamp.Buffer*)(*(long*)a - 16L);
+        return (global::ObjectIdArray.Buffer*)(*(long*)a - 16L);
     }
 
-    internal static OdResBuf* GetResBufValue(global::NativeBlock124* a)
+    internal static OdResBuf* GetResBufValue(global::ResBufRef* a)
     {
         return (OdResBuf*)(*(long*)a);
     }
 
-    internal static global::NativeBlock124* ClearResBufPointer(global::NativeBlock124* a)
+    internal static global::ResBufRef* ClearResBufPointer(global::ResBufRef* a)
     {
         *(long*)a = 0L;
         return a;
@@ -769,7 +769,7 @@ internal unsafe partial class Module1
         return *(long*)a == 0;
     }
 
-    internal static OdDbObject* GetDbObjectPointer(global::NativeBlock084* a)
+    internal static OdDbObject* GetDbObjectPointer(global::DbObjectRef* a)
     {
         return (OdDbObject*)(*(long*)a);
     }
@@ -804,7 +804,7 @@ internal unsafe partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsAcyShared(global::VioletCrank* a)
+    internal static bool IsDoubleArrayShared(global::DoubleArray* a)
     {
         return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
@@ -819,9 +819,9 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static global::VioletCrank.Buffer* GetAcyBufferHeader(global::VioletCrank* a)
+    internal static global::DoubleArray.Buffer* GetDoubleArrayBufferHeader(global::DoubleArray* a)
     {
-        return (global::VioletCrank.Buffer*)(*(long*)a - 16L);
+        return (global::DoubleArray.Buffer*)(*(long*)a - 16L);
     }
 
     /// <summary>
@@ -959,13 +959,13 @@ internal unsafe partial class Module1
     /// Each element is 4 bytes. The index is checked but no copy is made, so this access is
     /// read-only in intent.
     /// </summary>
-    internal static uint* GetUIntElementAt(global::FernValve* a, uint index)
+    internal static uint* GetUIntElementAt(global::UIntArray* a, uint index)
     {
         AssertUIntIndex(a, index);
         return (uint*)((long)(index * 4ul) + *(long*)a);
     }
 
-    internal static void ReleaseAfxBuffer(global::VaultNonce* a)
+    internal static void ReleasePoint2dArrayBuffer(global::Point2dArray* a)
     {
         ReleasePoint2dBuffer((OdRefCounter*)(*(long*)a - 16));
     }
@@ -974,7 +974,7 @@ internal unsafe partial class Module1
     /// Each element is 16 bytes, two doubles. The shared buffer is copied before the pointer is
     /// returned, so a write cannot leak into other handles.
     /// </summary>
-    internal static OdGePoint2d* GetPoint2dElementAt(global::VaultNonce* a, uint index)
+    internal static OdGePoint2d* GetPoint2dElementAt(global::Point2dArray* a, uint index)
     {
         AssertPoint2dIndex(a, index);
         CopyPoint2dBufferIfShared(a);
@@ -985,18 +985,18 @@ internal unsafe partial class Module1
     /// There is no bounds check. _Pos must already be known to be below the element count, and each
     /// step is 8 bytes.
     /// </summary>
-    internal static ulong* GetULongElementAt(global::std.Chunk24* a, ulong _Pos)
+    internal static ulong* GetULongElementAt(global::std.ULongVector* a, ulong _Pos)
     {
         return (ulong*)((long)(_Pos * 8ul) + *(long*)a);
     }
 
-    internal static global::std.ULongConstIterator* AssignIteratorFromJv(global::std.Chunk24* a, global::std.ULongConstIterator* b)
+    internal static global::std.ULongConstIterator* AssignIteratorFromULongVector(global::std.ULongVector* a, global::std.ULongConstIterator* b)
     {
         *(long*)b = *(long*)a;
         return b;
     }
 
-    internal static void PushULongValue(global::std.Chunk24* a, ulong* _Val)
+    internal static void PushULongValue(global::std.ULongVector* a, ulong* _Val)
     {
         PushULongBack(a, _Val);
     }
@@ -1004,7 +1004,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Destroys every stored point from begin to end. The container keeps its storage.
     /// </summary>
-    internal static void ResetStoredPoints(global::ScopeTicket* a)
+    internal static void ResetStoredPoints(global::StoredPointArray* a)
     {
         global::NPC._StoredPoint* ptr = GetStoredPointsBegin(a);
         DestroyStoredPointRange(a, GetStoredPointsEnd(a), ptr);
@@ -1090,45 +1090,45 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static OdDbDictionary* GetDbDictionary(global::NativeBlock041* a)
+    internal static OdDbDictionary* GetDbDictionary(global::DictionaryRef* a)
     {
         return (OdDbDictionary*)(*(long*)a);
     }
 
-    internal static global::NativeBlock041* AssignDbDictionary(global::NativeBlock041* a, global::NativeBlock041* pObject)
+    internal static global::DictionaryRef* AssignDbDictionary(global::DictionaryRef* a, global::DictionaryRef* pObject)
     {
         AssignDictionaryPointer(a, (OdDbDictionary*)(*(long*)pObject));
         return a;
     }
 
-    internal static global::NativeBlock041* ClearDbDictionary(global::NativeBlock041* a)
+    internal static global::DictionaryRef* ClearDbDictionary(global::DictionaryRef* a)
     {
         *(long*)a = 0L;
         return a;
     }
 
-    internal static OdDbDictionaryIterator* GetDbDictionaryIterator(global::NativeBlock042* a)
+    internal static OdDbDictionaryIterator* GetDbDictionaryIterator(global::DictionaryIteratorRef* a)
     {
         return (OdDbDictionaryIterator*)(*(long*)a);
     }
 
-    internal static global::NativeBlock132* AssignViewportTable(global::NativeBlock132* a, OdDbViewportTable* pObject)
+    internal static global::ViewportTableRef* AssignViewportTable(global::ViewportTableRef* a, OdDbViewportTable* pObject)
     {
         AssignViewportTablePointer(a, pObject);
         return a;
     }
 
-    internal static OdDbViewportTableRecord* GetViewportTableRecord(global::NativeBlock133* a)
+    internal static OdDbViewportTableRecord* GetViewportTableRecord(global::ViewportTableRecordRef* a)
     {
         return (OdDbViewportTableRecord*)(*(long*)a);
     }
 
-    internal static OdDbViewportTableRecord* GetViewportTableRecordRef(global::NativeBlock133* a)
+    internal static OdDbViewportTableRecord* GetViewportTableRecordRef(global::ViewportTableRecordRef* a)
     {
         return (OdDbViewportTableRecord*)(*(long*)a);
     }
 
-    internal static global::NativeBlock133* AssignViewportTableRecord(global::NativeBlock133* a, OdDbViewportTableRecord* pObject)
+    internal static global::ViewportTableRecordRef* AssignViewportTableRecord(global::ViewportTableRecordRef* a, OdDbViewportTableRecord* pObject)
     {
         AssignViewportTableRecordPointer(a, pObject);
         return a;
@@ -1137,29 +1137,29 @@ internal unsafe partial class Module1
     /// <summary>
     /// The record pointer is zeroed first so the typed query fills an empty slot.
     /// </summary>
-    internal static global::NativeBlock133* AssignViewportTableRecordFromPtr(global::NativeBlock133* a, global::OdBaseObjectPtr* pObject)
+    internal static global::ViewportTableRecordRef* AssignViewportTableRecordFromPtr(global::ViewportTableRecordRef* a, global::OdBaseObjectPtr* pObject)
     {
         *(long*)a = 0L;
         QueryViewportTableRecord(a, (OdRxObject*)(*(long*)pObject));
         return a;
     }
 
-    internal static OdDbLayerTable* GetLayerTable(global::NativeBlock068* a)
+    internal static OdDbLayerTable* GetLayerTable(global::LayerTableRef* a)
     {
         return (OdDbLayerTable*)(*(long*)a);
     }
 
-    internal static OdDbLayerTableRecord* GetLayerTableRecord(global::NativeBlock069* a)
+    internal static OdDbLayerTableRecord* GetLayerTableRecord(global::LayerTableRecordRef* a)
     {
         return (OdDbLayerTableRecord*)(*(long*)a);
     }
 
-    internal static OdDbLayerTableRecord* GetLayerTableRecordRef(global::NativeBlock069* a)
+    internal static OdDbLayerTableRecord* GetLayerTableRecordRef(global::LayerTableRecordRef* a)
     {
         return (OdDbLayerTableRecord*)(*(long*)a);
     }
 
-    internal static global::NativeBlock117* AssignSymbolTableRecordPtr(global::NativeBlock117* a, global::NativeBlock117* pObject)
+    internal static global::SymbolTableRecordRef* AssignSymbolTableRecordPtr(global::SymbolTableRecordRef* a, global::SymbolTableRecordRef* pObject)
     {
         AssignSymbolTableRecordPointer(a, (OdDbSymbolTableRecord*)(*(long*)pObject));
         return a;
@@ -1181,7 +1181,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static OdDbDatabase* GetDbDatabaseRef(global::NativeBlock038* a)
+    internal static OdDbDatabase* GetDbDatabaseRef(global::DatabaseRef* a)
     {
         return (OdDbDatabase*)(*(long*)a);
     }
@@ -1209,12 +1209,12 @@ internal unsafe partial class Module1
         return (std.NativeBlock8Layout28*)a;
     }
 
-    internal static void ReleaseAfxBufferBlock(global::VaultNonce.Buffer* a)
+    internal static void AddRefPoint2dArrayBuffer(global::Point2dArray.Buffer* a)
     {
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static global::std.IntPair8* PassThroughAlo(global::std.IntPair8* _Val)
+    internal static global::std.IntPair8* PassThroughIntPair8(global::std.IntPair8* _Val)
     {
         return _Val;
     }
@@ -1255,14 +1255,14 @@ internal unsafe partial class Module1
         return (std.NativeBlock16Layout126*)a;
     }
 
-    internal static global::std.ListAllocator* CastToAdzFromVu(global::std.NativeBlock16Layout14* a)
+    internal static global::std.ListAllocator* CastToListAllocator(global::std.NativeBlock16Layout14* a)
     {
         return (std.ListAllocator*)a;
     }
 
-    internal static global::VaultNonce.Buffer* GetAfxBufferHeader(global::VaultNonce* a)
+    internal static global::Point2dArray.Buffer* GetPoint2dArrayBufferHeader(global::Point2dArray* a)
     {
-        return (global::VaultNonce.Buffer*)(*(long*)a - 16L);
+        return (global::Point2dArray.Buffer*)(*(long*)a - 16L);
     }
 
     internal static global::std.ULongIterator* InitStdUlongIteratorPtr(global::std.ULongIterator* a, ulong* _Parg, global::std._Container_base0* _Pvector)
@@ -1271,16 +1271,16 @@ internal unsafe partial class Module1
         return (std.ULongIterator*)a;
     }
 
-    internal static void ResetUlongRange(global::std.Chunk24* a, ulong* _First, ulong* _Last)
+    internal static void ResetUlongRange(global::std.ULongVector* a, ulong* _First, ulong* _Last)
     {
     }
 
-    internal static global::NPC._StoredPoint* GetStoredPointFirst(global::ScopeTicket* a)
+    internal static global::NPC._StoredPoint* GetStoredPointFirst(global::StoredPointArray* a)
     {
         return GetStoredPointsBegin(a);
     }
 
-    internal static global::NPC._StoredPoint* GetStoredPointLast(global::ScopeTicket* a)
+    internal static global::NPC._StoredPoint* GetStoredPointLast(global::StoredPointArray* a)
     {
         return GetStoredPointsEnd(a);
     }
@@ -1294,7 +1294,7 @@ internal unsafe partial class Module1
         return (std.NativeBlock16Layout115*)a;
     }
 
-    internal static global::std.TreeAllocator* CastToAsx(global::std.NativeBlock16Layout03* a)
+    internal static global::std.TreeAllocator* CastToTreeAllocator(global::std.NativeBlock16Layout03* a)
     {
         return (std.TreeAllocator*)a;
     }
@@ -1304,43 +1304,43 @@ internal unsafe partial class Module1
         return (IsolationState*)(*(long*)a);
     }
 
-    internal static OdDbDictionary* GetDbDictionaryPtr(global::NativeBlock041* a)
+    internal static OdDbDictionary* GetDbDictionaryPtr(global::DictionaryRef* a)
     {
         return (OdDbDictionary*)(*(long*)a);
     }
 
-    internal static OdDbDictionary* GetDbDictionaryRef(global::NativeBlock041* a)
+    internal static OdDbDictionary* GetDbDictionaryRef(global::DictionaryRef* a)
     {
         return (OdDbDictionary*)(*(long*)a);
     }
 
-    internal static OdDbLayerTable* GetLayerTableValue(global::NativeBlock068* a)
+    internal static OdDbLayerTable* GetLayerTableValue(global::LayerTableRef* a)
     {
         return (OdDbLayerTable*)(*(long*)a);
     }
 
-    internal static OdDbSymbolTableRecord* GetSymbolTableRecord(global::NativeBlock117* a)
+    internal static OdDbSymbolTableRecord* GetSymbolTableRecord(global::SymbolTableRecordRef* a)
     {
         return (OdDbSymbolTableRecord*)(*(long*)a);
     }
 
-    internal static OdDbSymbolTableRecord* GetSymbolTableRecordRef(global::NativeBlock117* a)
+    internal static OdDbSymbolTableRecord* GetSymbolTableRecordRef(global::SymbolTableRecordRef* a)
     {
         return (OdDbSymbolTableRecord*)(*(long*)a);
     }
 
-    internal static OdDbLayoutManager* GetLayoutManager(global::NativeBlock071* a)
+    internal static OdDbLayoutManager* GetLayoutManager(global::LayoutManagerRef* a)
     {
         return (OdDbLayoutManager*)(*(long*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsFwShared(global::RouteStamp* a)
+    internal static bool IsObjectIdArrayShared(global::ObjectIdArray* a)
     {
         return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
 
-    internal static global::std.ListAllocator* CastToAdzFromAga(global::std.ListAllocatorHolder* a)
+    internal static global::std.ListAllocator* CastToListAllocator(global::std.ListAllocatorHolder* a)
     {
         return (std.ListAllocator*)a;
     }
@@ -1349,13 +1349,13 @@ internal unsafe partial class Module1
     /// The head node is stored in the first slot, so an empty list still has a valid sentinel
     /// before use.
     /// </summary>
-    internal static void ResetListHeadFromAdz(global::std.NativeBlock16Layout14* a)
+    internal static void ResetListHeadFromListAllocator(global::std.NativeBlock16Layout14* a)
     {
         *(long*)a = BuyListHead((std.ListAllocator*)a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool IsAfxShared(global::VaultNonce* a)
+    internal static bool IsPoint2dArrayShared(global::Point2dArray* a)
     {
         return GetRefCounterValue((OdRefCounter*)(*(long*)a - 16)) > 1;
     }
@@ -1364,7 +1364,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static global::std.TreeAllocator* CastToAsxFromAsy(global::std.TreeAllocatorHolder* a)
+    internal static global::std.TreeAllocator* CastToTreeAllocator(global::std.TreeAllocatorHolder* a)
     {
         return (std.TreeAllocator*)a;
     }
@@ -1372,7 +1372,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// The tree gets a fresh head node in its first slot, for the same sentinel reason as the list.
     /// </summary>
-    internal static void ResetAsxFromAsl(global::std.NativeBlock16Layout03* a)
+    internal static void ResetTreeHeadFromTreeAllocator(global::std.NativeBlock16Layout03* a)
     {
         *(long*)a = BuyTreeHead((std.TreeAllocator*)a);
     }
@@ -1393,7 +1393,7 @@ internal unsafe partial class Module1
     {
     }
 
-    internal static global::std.ValuePair* PassThroughOo(global::std.ValuePair* _Val)
+    internal static global::std.ValuePair* PassThroughValuePair(global::std.ValuePair* _Val)
     {
         return _Val;
     }
@@ -1418,7 +1418,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static global::std.IntPair8* PassThroughAloVal(global::std.IntPair8* _Val)
+    internal static global::std.IntPair8* PassThroughIntPair8Val(global::std.IntPair8* _Val)
     {
         return _Val;
     }

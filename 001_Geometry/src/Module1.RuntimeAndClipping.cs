@@ -142,14 +142,14 @@ internal partial class Module1
 
   internal static unsafe OdRxModule* odrxCreateModuleObject(HINSTANCE__** hModule)
   {
-    // The module object is created once and cached in djg. Later calls return the cached object
+    // The module object is created once and cached in ModuleObject. Later calls return the cached object
     // and leave hModule as it is.
-    if (Module1.djg == null)
+    if (Module1.ModuleObject == null)
     {
-      Module1.djg = (OdRxModule*) Module1.inf(*(long*)hModule);
+      Module1.ModuleObject = (OdRxModule*) Module1.inf(*(long*)hModule);
       *(long*)hModule = 0L;
     }
-    return Module1.djg;
+    return Module1.ModuleObject;
   }
 
   internal static unsafe void odrxGetAPIVersion(int* nMajorVersion, int* nMinorVersion, int* nMajorBuildVersion, int* nMinorBuildVersion)
@@ -164,7 +164,7 @@ internal partial class Module1
   {
     // This only drops the cached pointer and does not release the object. The next
     // odrxCreateModuleObject will create a new one.
-    Module1.djg = null;
+    Module1.ModuleObject = null;
   }
 
   internal static void npc_registration_close()
@@ -196,7 +196,7 @@ internal partial class Module1
   }
 
   [SecuritySafeCritical]
-  internal static unsafe RegisterPanel.IMgd2RegisterPanel GetRegisterPanel(SessionHandle* a)
+  internal static unsafe RegisterPanel.IMgd2RegisterPanel GetRegisterPanel(RegisterPanelRoot* a)
   {
     // The slot's first 8 bytes hold a GCHandle as a 64-bit value. If the target is not this
     // interface, the cast throws InvalidCastException.
@@ -205,7 +205,7 @@ internal partial class Module1
   }
 
   [DebuggerStepThrough, SecurityCritical]
-  internal static unsafe SessionHandle* SetRegisterPanel(SessionHandle* a, RegisterPanel.IMgd2RegisterPanel t)
+  internal static unsafe RegisterPanelRoot* SetRegisterPanel(RegisterPanelRoot* a, RegisterPanel.IMgd2RegisterPanel t)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     handle.Target = (object) t;
@@ -213,7 +213,7 @@ internal partial class Module1
   }
 
   [SecurityCritical, DebuggerStepThrough]
-  internal static unsafe void FreeRegisterPanelHandle(SessionHandle* a)
+  internal static unsafe void FreeRegisterPanelHandle(RegisterPanelRoot* a)
   {
     // After Free the slot is zeroed. Any Get, Set or Free on it before a new Alloc would work on a
     // handle that no longer exists.
@@ -223,21 +223,21 @@ internal partial class Module1
   }
 
   [SecuritySafeCritical, DebuggerStepThrough]
-  internal static unsafe SessionHandle* AllocRegisterPanelHandle(SessionHandle* a)
+  internal static unsafe RegisterPanelRoot* AllocRegisterPanelHandle(RegisterPanelRoot* a)
   {
     *(long*)a = ((IntPtr) GCHandle.Alloc((object) null)).ToInt64();
     return a;
   }
 
   [SecuritySafeCritical]
-  internal static unsafe RegisterPanel.IMgd2RegisterPanelWrapper GetPanelWrapper(SessionStamp* a)
+  internal static unsafe RegisterPanel.IMgd2RegisterPanelWrapper GetPanelWrapper(PanelWrapperRoot* a)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     return (RegisterPanel.IMgd2RegisterPanelWrapper) handle.Target;
   }
 
   [SecuritySafeCritical]
-  internal static unsafe RegisterPanel.IMgd2RegisterPanelWrapper PeekPanelWrapper(SessionStamp* a)
+  internal static unsafe RegisterPanel.IMgd2RegisterPanelWrapper PeekPanelWrapper(PanelWrapperRoot* a)
   {
     // This is identical to GetPanelWrapper. Both read the target without changing the handle.
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
@@ -245,7 +245,7 @@ internal partial class Module1
   }
 
   [DebuggerStepThrough, SecurityCritical]
-  internal static unsafe SessionStamp* SetPanelWrapper(SessionStamp* a, RegisterPanel.IMgd2RegisterPanelWrapper t)
+  internal static unsafe PanelWrapperRoot* SetPanelWrapper(PanelWrapperRoot* a, RegisterPanel.IMgd2RegisterPanelWrapper t)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     handle.Target = (object) t;
@@ -253,7 +253,7 @@ internal partial class Module1
   }
 
   [DebuggerStepThrough, SecurityCritical]
-  internal static unsafe void FreePanelWrapperHandle(SessionStamp* a)
+  internal static unsafe void FreePanelWrapperHandle(PanelWrapperRoot* a)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     handle.Free();
@@ -261,27 +261,27 @@ internal partial class Module1
   }
 
   [DebuggerStepThrough, SecuritySafeCritical]
-  internal static unsafe SessionStamp* AllocPanelWrapperHandle(SessionStamp* a)
+  internal static unsafe PanelWrapperRoot* AllocPanelWrapperHandle(PanelWrapperRoot* a)
   {
     *(long*)a = ((IntPtr) GCHandle.Alloc((object) null)).ToInt64();
     return a;
   }
 
   [SecuritySafeCritical]
-  internal static unsafe HostMgd.Windows.PaletteSet GetPaletteSet(SessionKey* a)
+  internal static unsafe HostMgd.Windows.PaletteSet GetPaletteSet(PaletteSetRoot* a)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     return (HostMgd.Windows.PaletteSet) handle.Target;
   }
 
   [SecuritySafeCritical]
-  internal static unsafe HostMgd.Windows.PaletteSet PeekPaletteSet(SessionKey* a)
+  internal static unsafe HostMgd.Windows.PaletteSet PeekPaletteSet(PaletteSetRoot* a)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     return (HostMgd.Windows.PaletteSet) handle.Target;
   }
 
-  internal static unsafe SessionKey* AssignPaletteSet(SessionKey* a, SessionKey* r)
+  internal static unsafe PaletteSetRoot* AssignPaletteSet(PaletteSetRoot* a, PaletteSetRoot* r)
   {
     // Only the target object is copied across. Each key keeps its own handle and must still be
     // freed on its own.
@@ -292,7 +292,7 @@ internal partial class Module1
   }
 
   [SecurityCritical, DebuggerStepThrough]
-  internal static unsafe SessionKey* AssignPaletteSet(SessionKey* a, HostMgd.Windows.PaletteSet t)
+  internal static unsafe PaletteSetRoot* AssignPaletteSet(PaletteSetRoot* a, HostMgd.Windows.PaletteSet t)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     handle.Target = (object) t;
@@ -300,28 +300,28 @@ internal partial class Module1
   }
 
   [DebuggerStepThrough, SecurityCritical]
-  internal static unsafe void FreePaletteSetHandle(SessionKey* a)
+  internal static unsafe void FreePaletteSetHandle(PaletteSetRoot* a)
   {
     GCHandle handle = (GCHandle) new IntPtr(*(long*)a);
     handle.Free();
     *(long*)a = 0L;
   }
 
-  internal static unsafe SessionKey* AllocPaletteSetHandle(SessionKey* a, HostMgd.Windows.PaletteSet t)
+  internal static unsafe PaletteSetRoot* AllocPaletteSetHandle(PaletteSetRoot* a, HostMgd.Windows.PaletteSet t)
   {
     *(long*)a = ((IntPtr) GCHandle.Alloc((object) t)).ToInt64();
     return a;
   }
 
   [DebuggerStepThrough, SecuritySafeCritical]
-  internal static unsafe SessionKey* AllocPaletteSetHandle(SessionKey* a)
+  internal static unsafe PaletteSetRoot* AllocPaletteSetHandle(PaletteSetRoot* a)
   {
     *(long*)a = ((IntPtr) GCHandle.Alloc((object) null)).ToInt64();
     return a;
   }
 
   [SpecialName]
-  internal static unsafe ScopeTicket* CopyStoredPointArray(ScopeTicket* a, ScopeTicket* source)
+  internal static unsafe StoredPointArray* CopyStoredPointArray(StoredPointArray* a, StoredPointArray* source)
   {
     // The pointer is copied first and the shared buffer's count is raised after. The 16-byte
     // header sits just before the data the pointer addresses.
@@ -331,7 +331,7 @@ internal partial class Module1
     return a;
   }
 
-  internal static unsafe NPC._StoredPoint* GetStoredPointAt(ScopeTicket* a, uint index)
+  internal static unsafe NPC._StoredPoint* GetStoredPointAt(StoredPointArray* a, uint index)
   {
     Module1.ivp(a, index);
     Module1.hfx(a);
@@ -340,7 +340,7 @@ internal partial class Module1
     return (NPC._StoredPoint*) (*(long*)a + (long) (index * 40UL));
   }
 
-  internal static unsafe NPC.Clipping_Element* GetClippingElement(Key8* a)
+  internal static unsafe NPC.Clipping_Element* GetClippingElement(ClippingElementRef* a)
   {
     return (NPC.Clipping_Element*) *(long*)a;
   }
@@ -418,13 +418,13 @@ internal partial class Module1
     return a;
   }
 
-  internal static unsafe void ReleaseSpruceLatch(SpruceLatch* a)
+  internal static unsafe void ReleaseViewPropsArray(ViewPropsArray* a)
   {
     Module1.iut((OdRefCounter*) (*(long*)a - 16L));
   }
 
   [SpecialName]
-  internal static unsafe SpruceLatch* CopySpruceLatch(SpruceLatch* a, SpruceLatch* source)
+  internal static unsafe ViewPropsArray* CopyViewPropsArray(ViewPropsArray* a, ViewPropsArray* source)
   {
     long num = *(long*)source;
     *(long*)a = num;
@@ -443,7 +443,7 @@ internal partial class Module1
     return a;
   }
 
-  internal static unsafe int HasCommandFactory(CursorRecord* a)
+  internal static unsafe int HasCommandFactory(CmdFactoryRef* a)
   {
     int num;
     // This returns 1 when a factory pointer is set and 0 when it is empty.
@@ -454,19 +454,19 @@ internal partial class Module1
     return num;
   }
 
-  internal static unsafe ICmdFactory* GetCommandFactory(CursorRecord* a)
+  internal static unsafe ICmdFactory* GetCommandFactory(CmdFactoryRef* a)
   {
     return (ICmdFactory*) *(long*)a;
   }
 
-  internal static unsafe CursorRecord* InitCommandFactoryRef(CursorRecord* a)
+  internal static unsafe CmdFactoryRef* InitCommandFactoryRef(CmdFactoryRef* a)
   {
     *(long*)a = 0L;
     return a;
   }
 
   [SpecialName]
-  internal static unsafe NimbusRivet* CopyNimbusRivet(NimbusRivet* a, NimbusRivet* source)
+  internal static unsafe EventReactorArray* CopyEventReactorArray(EventReactorArray* a, EventReactorArray* source)
   {
     long num = *(long*)source;
     *(long*)a = num;
@@ -474,12 +474,12 @@ internal partial class Module1
     return a;
   }
 
-  internal static unsafe OdDbViewportTable* GetViewportTable(NativeBlock132* a)
+  internal static unsafe OdDbViewportTable* GetViewportTable(ViewportTableRef* a)
   {
     return (OdDbViewportTable*) *(long*)a;
   }
 
-  internal static unsafe NativeBlock132* AttachViewportTable(NativeBlock132* a, OdBaseObjectPtr* pObject)
+  internal static unsafe ViewportTableRef* AttachViewportTable(ViewportTableRef* a, OdBaseObjectPtr* pObject)
   {
     *(long*)a = 0L;
     Module1.jmc(a, *(long*)pObject);
@@ -487,7 +487,7 @@ internal partial class Module1
   }
 
   [SpecialName]
-  internal static unsafe YarrowBinder* CopyYarrowBinder(YarrowBinder* a, YarrowBinder* source)
+  internal static unsafe IntArray* CopyIntArray(IntArray* a, IntArray* source)
   {
     long num = *(long*)source;
     *(long*)a = num;
@@ -496,7 +496,7 @@ internal partial class Module1
   }
 
   [SpecialName]
-  internal static unsafe SignalRoot* CopySignalRoot(SignalRoot* a, SignalRoot* source)
+  internal static unsafe Point3dArray* CopyPoint3dArray(Point3dArray* a, Point3dArray* source)
   {
     long num = *(long*)source;
     *(long*)a = num;
@@ -516,7 +516,7 @@ internal partial class Module1
   }
 
   [SpecialName]
-  internal static unsafe RouteStamp* CopyRouteStamp(RouteStamp* a, RouteStamp* source)
+  internal static unsafe ObjectIdArray* CopyObjectIdArray(ObjectIdArray* a, ObjectIdArray* source)
   {
     long num = *(long*)source;
     *(long*)a = num;
@@ -524,24 +524,24 @@ internal partial class Module1
     return a;
   }
 
-  internal static unsafe OdDbDatabase* GetDatabase(NativeBlock038* a)
+  internal static unsafe OdDbDatabase* GetDatabase(DatabaseRef* a)
   {
     return (OdDbDatabase*) *(long*)a;
   }
 
-  internal static unsafe NativeBlock038* AttachDatabase(NativeBlock038* a, OdDbDatabase* pObject)
+  internal static unsafe DatabaseRef* AttachDatabase(DatabaseRef* a, OdDbDatabase* pObject)
   {
     Module1.iyb(a, pObject);
     return a;
   }
 
-  internal static unsafe NativeBlock038* InitDatabaseRef(NativeBlock038* a)
+  internal static unsafe DatabaseRef* InitDatabaseRef(DatabaseRef* a)
   {
     *(long*)a = 0L;
     return a;
   }
 
-  internal static unsafe OdGiDrawable* GetDrawable(NativeBlock25* a)
+  internal static unsafe OdGiDrawable* GetDrawable(DrawableRef* a)
   {
     return (OdGiDrawable*) *(long*)a;
   }
@@ -552,12 +552,12 @@ internal partial class Module1
     return a;
   }
 
-  internal static unsafe void AddRefNimbusRivetBuffer(NimbusRivet.Buffer* a)
+  internal static unsafe void AddRefEventReactorArrayBuffer(EventReactorArray.Buffer* a)
   {
     Module1.IncrementRefCounter((OdRefCounter*) a);
   }
 
-  internal static unsafe void AddRefSpruceLatchBuffer(SpruceLatch.Buffer* a)
+  internal static unsafe void AddRefViewPropsArrayBuffer(ViewPropsArray.Buffer* a)
   {
     Module1.IncrementRefCounter((OdRefCounter*) a);
   }
@@ -604,7 +604,7 @@ internal partial class Module1
     Module1.odrxFree(p);
   }
 
-  internal static unsafe NPC._StoredPoint* GetStoredPointData(ScopeTicket* a)
+  internal static unsafe NPC._StoredPoint* GetStoredPointData(StoredPointArray* a)
   {
     return (NPC._StoredPoint*) *(long*)a;
   }
@@ -648,7 +648,7 @@ internal partial class Module1
     Module1.iek(pObj);
   }
 
-  internal static unsafe OdGsEntityNode.Metafile* GetMetafile(NativeBlock96* a)
+  internal static unsafe OdGsEntityNode.Metafile* GetMetafile(MetafileRef* a)
   {
     return (OdGsEntityNode.Metafile*) *(long*)a;
   }
@@ -658,73 +658,73 @@ internal partial class Module1
     return (JasperGimbal.Buffer*) (*(long*)a - 16L);
   }
 
-  internal static unsafe SpruceLatch.Buffer* GetSpruceLatchBuffer(SpruceLatch* a)
+  internal static unsafe ViewPropsArray.Buffer* GetViewPropsArrayBuffer(ViewPropsArray* a)
   {
-    return (SpruceLatch.Buffer*) (*(long*)a - 16L);
+    return (ViewPropsArray.Buffer*) (*(long*)a - 16L);
   }
 
-  internal static unsafe ViewProps* GetViewProps(SpruceLatch* a)
+  internal static unsafe ViewProps* GetViewProps(ViewPropsArray* a)
   {
     return (ViewProps*) *(long*)a;
   }
 
-  internal static unsafe NimbusRivet.Buffer* GetNimbusRivetBuffer(NimbusRivet* a)
+  internal static unsafe EventReactorArray.Buffer* GetEventReactorArrayBuffer(EventReactorArray* a)
   {
-    return (NimbusRivet.Buffer*) (*(long*)a - 16L);
+    return (EventReactorArray.Buffer*) (*(long*)a - 16L);
   }
 
-  internal static unsafe NativeBlock131* GetNimbusRivetBlock(NimbusRivet* a)
+  internal static unsafe EventReactorRef* GetEventReactorArrayData(EventReactorArray* a)
   {
-    return (NativeBlock131*) *(long*)a;
+    return (EventReactorRef*) *(long*)a;
   }
 
-  internal static unsafe OdRxEventReactor* GetEventReactor(NativeBlock131* a)
+  internal static unsafe OdRxEventReactor* GetEventReactor(EventReactorRef* a)
   {
     return (OdRxEventReactor*) *(long*)a;
   }
 
-  internal static unsafe int* GetYarrowBinderData(YarrowBinder* a)
+  internal static unsafe int* GetIntArrayData(IntArray* a)
   {
     return (int*) *(long*)a;
   }
 
-  internal static unsafe OdGePoint3d* GetPoint3d(SignalRoot* a)
+  internal static unsafe OdGePoint3d* GetPoint3d(Point3dArray* a)
   {
     return (OdGePoint3d*) *(long*)a;
   }
 
-  internal static unsafe OdGiFill* GetFill(NativeBlock29* a)
+  internal static unsafe OdGiFill* GetFill(FillRef* a)
   {
     return (OdGiFill*) *(long*)a;
   }
 
-  internal static unsafe OdGiSelfGdiDrawable* GetSelfGdiDrawable(NativeBlock69* a)
+  internal static unsafe OdGiSelfGdiDrawable* GetSelfGdiDrawable(SelfGdiDrawableRef* a)
   {
     return (OdGiSelfGdiDrawable*) *(long*)a;
   }
 
-  internal static unsafe OdDbEntity* GetEntity(NativeBlock050* a)
+  internal static unsafe OdDbEntity* GetEntity(EntityRef* a)
   {
     return (OdDbEntity*) *(long*)a;
   }
 
-  internal static unsafe NativeBlock050* InitEntityRef(NativeBlock050* a)
+  internal static unsafe EntityRef* InitEntityRef(EntityRef* a)
   {
     *(long*)a = 0L;
     return a;
   }
 
-  internal static unsafe OdGsView* GetGsView(NativeBlock115* a)
+  internal static unsafe OdGsView* GetGsView(GsViewRef* a)
   {
     return (OdGsView*) *(long*)a;
   }
 
-  internal static unsafe OdDbObjectId* GetObjectId(RouteStamp* a)
+  internal static unsafe OdDbObjectId* GetObjectId(ObjectIdArray* a)
   {
     return (OdDbObjectId*) *(long*)a;
   }
 
-  internal static unsafe OdDbObject* GetDbObject(NativeBlock084* a)
+  internal static unsafe OdDbObject* GetDbObject(DbObjectRef* a)
   {
     return (OdDbObject*) *(long*)a;
   }
@@ -768,7 +768,7 @@ internal partial class Module1
   {
   }
 
-  internal static unsafe OdDbEntity* PeekEntity(NativeBlock050* a)
+  internal static unsafe OdDbEntity* PeekEntity(EntityRef* a)
   {
     return (OdDbEntity*) *(long*)a;
   }
@@ -787,7 +787,7 @@ internal partial class Module1
     Module1.iza(pObject, 0U);
   }
 
-  internal static unsafe OdEditorReactor* GetEditorReactor(NativeBlock140* a)
+  internal static unsafe OdEditorReactor* GetEditorReactor(EditorReactorRef* a)
   {
     return (OdEditorReactor*) *(long*)a;
   }

@@ -47,7 +47,7 @@ internal static int ExitListCount;
 internal static ulong __exit_list_size_app_domain;
 [FixedAddressValueType]
 internal static delegate*<void>* __onexitbegin_app_domain;
-internal static OdRxModule* djg;
+internal static OdRxModule* ModuleObject;
 
 /// <summary>
 /// Pointers encoded with EncodePointer only become usable again after DecodePointer in the same
@@ -254,7 +254,7 @@ internal static extern void SetResBufInt16(OdResBuf* resBuf, short value);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern NativeBlock124* InitializeNativeBlock124(NativeBlock124* self, int value);
+internal static extern ResBufRef* InitializeNativeBlock124(ResBufRef* self, int value);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -571,7 +571,7 @@ internal static extern void* odrxRealloc(void* memory, ulong newSize, ulong oldS
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern NativeBlock084* OpenObject(OdDbObjectId* objectId, NativeBlock084* result, OdDb.OpenMode openMode, [MarshalAs(UnmanagedType.U1)] bool openErased);
+internal static extern DbObjectRef* OpenObject(OdDbObjectId* objectId, DbObjectRef* result, OdDb.OpenMode openMode, [MarshalAs(UnmanagedType.U1)] bool openErased);
 /// <summary>
 /// Changes made while recording is off are left out of undo, so they can't be rolled back with it.
 /// </summary>
@@ -676,7 +676,7 @@ internal static extern ProgressBar* ConstructProgressBar(ProgressBar* self);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void IsolateObjects(HostApDocument* document, RouteStamp* objectIds);
+internal static extern void IsolateObjects(HostApDocument* document, ObjectIdArray* objectIds);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -740,7 +740,7 @@ internal static extern OdRxClass* GetDictionaryClassDesc();
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool SaveObjectPoints(NPC.RegistrationObjectPointsRepository* repository, ScopeTicket* points);
+internal static extern bool SaveObjectPoints(NPC.RegistrationObjectPointsRepository* repository, StoredPointArray* points);
 /// <summary>
 /// Output-only mirror of SaveRegistrationTransformation. isAffine, transform and error are written
 /// through the pointers, so the caller supplies storage for all three. Read them only when this
@@ -759,7 +759,7 @@ internal static extern OdDbObjectId* GetLayerZeroId(OdDbObjectId* result, OdDbDa
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
 [return: MarshalAs(UnmanagedType.U1)]
-internal static extern bool LoadObjectPoints(NPC.RegistrationObjectPointsRepository* repository, ScopeTicket* points);
+internal static extern bool LoadObjectPoints(NPC.RegistrationObjectPointsRepository* repository, StoredPointArray* points);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -838,7 +838,7 @@ internal static extern OdRxClass* GetLayerTableRecordClassDesc();
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern NativeBlock042* CreateDictionaryIterator(OdDbDictionary* dictionary, NativeBlock042* result, OdRx.DictIterType iterType);
+internal static extern DictionaryIteratorRef* CreateDictionaryIterator(OdDbDictionary* dictionary, DictionaryIteratorRef* result, OdRx.DictIterType iterType);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1173,71 +1173,71 @@ internal static extern void* iza(ViewProps* self, uint flags);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void ivp(ScopeTicket* array, uint index);
+internal static extern void ivp(StoredPointArray* array, uint index);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssertArenaIndex(ArenaHandle* array, uint index);
+internal static extern void AssertArenaIndex(ClipVertex3dArray* array, uint index);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssertCacheIndex(CacheHandle* array, uint index);
+internal static extern void AssertCacheIndex(ClipVertex2dArray* array, uint index);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssertPoint2dIndex(VaultNonce* array, uint index);
+internal static extern void AssertPoint2dIndex(Point2dArray* array, uint index);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssertUIntIndex(FernValve* array, uint index);
+internal static extern void AssertUIntIndex(UIntArray* array, uint index);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void hfx(ScopeTicket* array);
+internal static extern void hfx(StoredPointArray* array);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void CopyArenaBufferIfShared(ArenaHandle* array);
+internal static extern void CopyArenaBufferIfShared(ClipVertex3dArray* array);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void CopyCacheBufferIfShared(CacheHandle* array);
+internal static extern void CopyCacheBufferIfShared(ClipVertex2dArray* array);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void CopyPoint2dBufferIfShared(VaultNonce* array);
+internal static extern void CopyPoint2dBufferIfShared(Point2dArray* array);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern NPC._StoredPoint* GetStoredPointsBegin(ScopeTicket* points);
+internal static extern NPC._StoredPoint* GetStoredPointsBegin(StoredPointArray* points);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern NPC._StoredPoint* GetStoredPointsEnd(ScopeTicket* points);
+internal static extern NPC._StoredPoint* GetStoredPointsEnd(StoredPointArray* points);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void DestroyStoredPointRange(ScopeTicket* points, NPC._StoredPoint* last, NPC._StoredPoint* first);
+internal static extern void DestroyStoredPointRange(StoredPointArray* points, NPC._StoredPoint* last, NPC._StoredPoint* first);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void iyb(NativeBlock038* self, OdDbDatabase* database);
+internal static extern void iyb(DatabaseRef* self, OdDbDatabase* database);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssignDictionaryPointer(NativeBlock041* self, OdDbDictionary* dictionary);
+internal static extern void AssignDictionaryPointer(DictionaryRef* self, OdDbDictionary* dictionary);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssignViewportTablePointer(NativeBlock132* self, OdDbViewportTable* table);
+internal static extern void AssignViewportTablePointer(ViewportTableRef* self, OdDbViewportTable* table);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssignViewportTableRecordPointer(NativeBlock133* self, OdDbViewportTableRecord* record);
+internal static extern void AssignViewportTableRecordPointer(ViewportTableRecordRef* self, OdDbViewportTableRecord* record);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void AssignSymbolTableRecordPointer(NativeBlock117* self, OdDbSymbolTableRecord* record);
+internal static extern void AssignSymbolTableRecordPointer(SymbolTableRecordRef* self, OdDbSymbolTableRecord* record);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1253,11 +1253,11 @@ internal static extern void iwz(ResourceRef* self, long resource);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void jmc(NativeBlock132* self, long rxObject);
+internal static extern void jmc(ViewportTableRef* self, long rxObject);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void QueryViewportTableRecord(NativeBlock133* self, OdRxObject* rxObject);
+internal static extern void QueryViewportTableRecord(ViewportTableRecordRef* self, OdRxObject* rxObject);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
@@ -1305,7 +1305,7 @@ internal static extern void DestroyStringTreeNode(std.StringTreeNode* node);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]
-internal static extern void PushULongBack(std.Chunk24* vector, ulong* value);
+internal static extern void PushULongBack(std.ULongVector* vector, ulong* value);
 [DllImport(HostRuntime, SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
 [MethodImpl(MethodImplOptions.Unmanaged)]
 [SuppressUnmanagedCodeSecurity]

@@ -7,13 +7,13 @@ public struct _EXCEPTION_POINTERS { }
 public struct _RTL_CRITICAL_SECTION { }
 public struct _s__ThrowInfo { }
 public struct AbstractViewPERef { }
-public struct ArenaHandle { public struct Buffer { } }
+public struct ClipVertex3dArray { public struct Buffer { } }
 public struct BlockReference { }
-public struct CacheHandle { public struct Buffer { } }
+public struct ClipVertex2dArray { public struct Buffer { } }
 public struct CRegistrationPointsTransient { }
-public struct CursorRecord { }
+public struct CmdFactoryRef { }
 public struct CXStringW { }
-public struct FernValve { }
+public struct UIntArray { }
 public struct FrameAnchor { public struct Buffer { } }
 public struct HINSTANCE__ { }
 public struct HostApDocument { }
@@ -26,31 +26,31 @@ public struct IsolationState { }
 public struct IsolationStateData { }
 public struct IsolationStateRef { }
 public struct JasperGimbal { public struct Buffer { } }
-public struct JobReceipt { public struct Buffer { } }
-public struct Key8 { }
+public struct DbStubArray { public struct Buffer { } }
+public struct ClippingElementRef { }
 public struct LayerSeed { public struct Buffer { } }
 public struct ManageSaveDocumentReactor { }
-public struct NativeBlock038 { }
-public struct NativeBlock041 { }
-public struct NativeBlock042 { }
-public struct NativeBlock050 { }
-public struct NativeBlock068 { }
-public struct NativeBlock069 { }
-public struct NativeBlock071 { }
-public struct NativeBlock084 { }
-public struct NativeBlock115 { }
-public struct NativeBlock117 { }
-public struct NativeBlock124 { }
-public struct NativeBlock131 { }
-public struct NativeBlock132 { }
-public struct NativeBlock133 { }
-public struct NativeBlock140 { }
-public struct NativeBlock25 { }
-public struct NativeBlock29 { }
-public struct NativeBlock69 { }
-public struct NativeBlock96 { }
+public struct DatabaseRef { }
+public struct DictionaryRef { }
+public struct DictionaryIteratorRef { }
+public struct EntityRef { }
+public struct LayerTableRef { }
+public struct LayerTableRecordRef { }
+public struct LayoutManagerRef { }
+public struct DbObjectRef { }
+public struct GsViewRef { }
+public struct SymbolTableRecordRef { }
+public struct ResBufRef { }
+public struct EventReactorRef { }
+public struct ViewportTableRef { }
+public struct ViewportTableRecordRef { }
+public struct EditorReactorRef { }
+public struct DrawableRef { }
+public struct FillRef { }
+public struct SelfGdiDrawableRef { }
+public struct MetafileRef { }
 public struct NcGiViewportDraw { }
-public struct NimbusRivet { public struct Buffer { } }
+public struct EventReactorArray { public struct Buffer { } }
 public struct OdAbstractViewPE { }
 public struct OdBaseObjectPtr { }
 public struct OdCmEntityColor { public enum ColorMethod { } }
@@ -111,24 +111,24 @@ public struct RCS_RegistrationMgd { }
 public struct RegistrationDrawableBase { }
 public struct RepositoryRef { }
 public struct ResourceRef { }
-public struct RouteStamp { public struct Buffer { } }
+public struct ObjectIdArray { public struct Buffer { } }
 public struct RxObjectRef { }
-public struct ScopeTicket { }
+public struct StoredPointArray { }
 public struct SelectionSetRef { }
-public struct SessionHandle { }
-public struct SessionKey { }
-public struct SessionStamp { }
-public struct SignalRoot { public struct Buffer { } }
+public struct RegisterPanelRoot { }
+public struct PaletteSetRoot { }
+public struct PanelWrapperRoot { }
+public struct Point3dArray { public struct Buffer { } }
 public struct Slot16 { }
-public struct SpruceLatch { public struct Buffer { } }
+public struct ViewPropsArray { public struct Buffer { } }
 public struct tagVARIANT { }
 public struct TextureSourceRef { }
 public struct TransformationRepositoryRef { }
-public struct VaultNonce { public struct Buffer { } }
+public struct Point2dArray { public struct Buffer { } }
 public struct VertexBufferRef { }
 public struct ViewProps { }
-public struct VioletCrank { public struct Buffer { } }
-public struct YarrowBinder { public struct Buffer { } }
+public struct DoubleArray { public struct Buffer { } }
+public struct IntArray { public struct Buffer { } }
 public enum OdResult { }
 public enum OdCodePageId { }
 public enum OdRxObjMod { }
@@ -212,7 +212,7 @@ namespace std
     public struct AeeIterator { }
     public struct AefIterator { }
     public struct AfyIterator { }
-    public struct Chunk24 { }
+    public struct ULongVector { }
     public struct IntPair8 { }
     public struct ListAllocator { }
     public struct ListAllocatorHolder { }
