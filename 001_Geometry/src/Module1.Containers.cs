@@ -5,14 +5,14 @@ internal unsafe partial class Module1
 {
     /// <summary>
     /// Clips a polygon against up to four planes, chosen by the bits of codeOR, in the fixed order
-    /// 1, 0x10, 0x20, 2. tmp1 and tmp2 act as ping-pong buffers. Each step reads from ptr and
+    /// 1, 0x10, 0x20, 2. tmp1 and tmp2 act as ping-pong buffers. Each step reads from current and
     /// writes into tmp1, and then the two buffers swap. After the swap, tmp2 always holds the most
     /// recent output. A result of null means some plane left fewer than three vertices, so nothing
     /// of the polygon survives.
     /// </summary>
     internal static global::Clipper.ClipVertexListD* ApplyClipFlags(global::Clipper.ClipVertexListD* tmp1, global::Clipper.ClipVertexListD* tmp2, global::Clipper.ClipVertexListD* source, uint codeOR)
     {
-        global::Clipper.ClipVertexListD* ptr = source;
+        global::Clipper.ClipVertexListD* current = source;
         if ((codeOR & 1) != 0u)
         {
             // A clip that leaves fewer than three vertices cannot form a polygon, so the whole
@@ -24,43 +24,43 @@ internal unsafe partial class Module1
 
             // The output becomes the input of the next plane. Swapping the buffers lets the next
             // step write without overwriting the data it reads.
-            ptr = tmp1;
-            global::Clipper.ClipVertexListD* val = tmp1;
+            current = tmp1;
+            global::Clipper.ClipVertexListD* swap = tmp1;
             tmp1 = tmp2;
-            tmp2 = val;
+            tmp2 = swap;
         }
 
         if ((codeOR & 0x10) != 0u)
         {
-            if (ClipAgainstPlane16(ptr, tmp1) < 3)
+            if (ClipAgainstPlane16(current, tmp1) < 3)
             {
                 return null;
             }
 
-            ptr = tmp1;
-            global::Clipper.ClipVertexListD* val2 = tmp1;
+            current = tmp1;
+            global::Clipper.ClipVertexListD* swap = tmp1;
             tmp1 = tmp2;
-            tmp2 = val2;
+            tmp2 = swap;
         }
 
         if ((codeOR & 0x20) != 0u)
         {
-            if (ClipAgainstPlane32(ptr, tmp1) < 3)
+            if (ClipAgainstPlane32(current, tmp1) < 3)
             {
                 return null;
             }
 
-            ptr = tmp1;
-            global::Clipper.ClipVertexListD* val3 = tmp1;
+            current = tmp1;
+            global::Clipper.ClipVertexListD* swap = tmp1;
             tmp1 = tmp2;
-            tmp2 = val3;
+            tmp2 = swap;
         }
 
         // This is the last plane, so no further input is needed. The output is left in tmp1, and
         // tmp2 is pointed at it so that the single return below covers every path.
         if ((codeOR & 2) != 0u)
         {
-            if (ClipAgainstPlane2(ptr, tmp1) < 3)
+            if (ClipAgainstPlane2(current, tmp1) < 3)
             {
                 return null;
             }
@@ -446,7 +446,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Matches GetMaxElementCount, so both size checks reject the same counts.
     /// </summary>
-    internal static ulong GetMaxVectorIteratorCount(global::std.VectorIterator* A_0)
+    internal static ulong GetMaxVectorIteratorCount(global::std.VectorIterator* allocator)
     {
         return 461168601842738790uL;
     }
@@ -512,7 +512,7 @@ internal unsafe partial class Module1
         return _Val;
     }
 
-    internal static void DestroyStringElement(global::std.VectorIterator* __unnamed000, global::OdString* _Ptr)
+    internal static void DestroyStringElement(global::std.VectorIterator* allocator, global::OdString* _Ptr)
     {
         DestroyOdString(_Ptr);
     }
@@ -529,7 +529,7 @@ internal unsafe partial class Module1
         return _Arg;
     }
 
-    internal static void AssignStringElement(global::std.VectorIterator* __unnamed000, global::OdString* _Ptr, global::OdString* a)
+    internal static void AssignStringElement(global::std.VectorIterator* allocator, global::OdString* _Ptr, global::OdString* a)
     {
         ConstructOdString(_Ptr, a);
     }
@@ -545,14 +545,14 @@ internal unsafe partial class Module1
     }
 
     /// <summary>
-    /// The string is always destroyed first. Bit 1 of A_0 decides whether its storage is also
+    /// The string is always destroyed first. Bit 1 of flags decides whether its storage is also
     /// freed; without that bit, the memory stays with the caller. The pointer is returned in both
     /// cases.
     /// </summary>
-    internal static void* ReleaseStringBuffer(global::OdString* a, uint A_0)
+    internal static void* ReleaseStringBuffer(global::OdString* a, uint flags)
     {
         DestroyOdString(a);
-        if ((A_0 & 1u) != 0 && a != null)
+        if ((flags & 1u) != 0 && a != null)
         {
             odrxFree(a);
         }
@@ -636,7 +636,7 @@ internal unsafe partial class Module1
         IncrementRefCounter((OdRefCounter*)a);
     }
 
-    internal static void DestroyDbStubRange(OdDbStub** A_0, uint A_1)
+    internal static void DestroyDbStubRange(OdDbStub** objects, uint numObjects)
     {
     }
 
@@ -678,7 +678,7 @@ internal unsafe partial class Module1
         return (OdGePoint3d*)a;
     }
 
-    internal static void DestroyPoint3dRange(OdGePoint3d* A_0, uint A_1)
+    internal static void DestroyPoint3dRange(OdGePoint3d* objects, uint numObjects)
     {
     }
 
@@ -698,7 +698,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void delete(void* A_0, void* A_1, global::Crt.__clr_placement_new_t A_2)
+    internal static void delete(void* ptr, void* _Where, global::Crt.__clr_placement_new_t placementTag)
     {
     }
 
@@ -707,7 +707,7 @@ internal unsafe partial class Module1
         return (OdRxObject*)(*(long*)a);
     }
 
-    internal static void DestroyIntRange(int* A_0, uint A_1)
+    internal static void DestroyIntRange(int* objects, uint numObjects)
     {
     }
 
@@ -742,7 +742,7 @@ internal unsafe partial class Module1
         return (OdGeVector3d*)a;
     }
 
-    internal static void DestroyObjectIdRange(OdDbObjectId* A_0, uint A_1)
+    internal static void DestroyObjectIdRange(OdDbObjectId* objects, uint numObjects)
     {
     }
 
@@ -797,9 +797,9 @@ internal unsafe partial class Module1
         DestroyOdError((OdError*)a);
     }
 
-    internal static OdError_InvalidIndex* AssignInvalidIndexError(OdError_InvalidIndex* a, OdError_InvalidIndex* A_0)
+    internal static OdError_InvalidIndex* AssignInvalidIndexError(OdError_InvalidIndex* a, OdError_InvalidIndex* source)
     {
-        AssignOdError((OdError*)a, (OdError*)A_0);
+        AssignOdError((OdError*)a, (OdError*)source);
         return a;
     }
 
@@ -815,7 +815,7 @@ internal unsafe partial class Module1
         return true;
     }
 
-    internal static void DestroyDoubleRange(double* A_0, uint A_1)
+    internal static void DestroyDoubleRange(double* objects, uint numObjects)
     {
     }
 
@@ -884,7 +884,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static void* PlacementNew(ulong _, void* _Where, global::Crt.__clr_placement_new_t __unnamed002)
+    internal static void* PlacementNew(ulong size, void* _Where, global::Crt.__clr_placement_new_t placementTag)
     {
         return _Where;
     }
@@ -905,7 +905,7 @@ internal unsafe partial class Module1
     /// <summary>
     /// Reports no registration points, so nothing is drawn from this object.
     /// </summary>
-    internal static uint GetRegistrationPointCount(CRegistrationPointsTransient* a, OdGiDrawableTraits* A_0)
+    internal static uint GetRegistrationPointCount(CRegistrationPointsTransient* a, OdGiDrawableTraits* traits)
     {
         return 0u;
     }
@@ -914,7 +914,7 @@ internal unsafe partial class Module1
     /// Returning false tells the drawing pipeline that this object adds nothing in world draw.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool CanDrawRegistrationPoints(CRegistrationPointsTransient* a, OdGiWorldDraw* A_0)
+    internal static bool CanDrawRegistrationPoints(CRegistrationPointsTransient* a, OdGiWorldDraw* worldDraw)
     {
         return false;
     }
@@ -1026,7 +1026,7 @@ internal unsafe partial class Module1
         return false;
     }
 
-    internal static void NoOpViewportDraw(global::RegistrationDrawableBase* a, OdGiViewportDraw* A_0)
+    internal static void NoOpViewportDraw(global::RegistrationDrawableBase* a, OdGiViewportDraw* viewportDraw)
     {
     }
 
@@ -1069,7 +1069,7 @@ internal unsafe partial class Module1
         return a;
     }
 
-    internal static global::TransformationRepositoryRef* SetTransformationRepository(global::TransformationRepositoryRef* a, global::NPC.RegistrationTransformationRepository* pObject, global::OdRxObjMod __unnamed001)
+    internal static global::TransformationRepositoryRef* SetTransformationRepository(global::TransformationRepositoryRef* a, global::NPC.RegistrationTransformationRepository* pObject, global::OdRxObjMod mod)
     {
         *(long*)a = (long)pObject;
         return a;
@@ -1186,15 +1186,15 @@ internal unsafe partial class Module1
         return (OdDbDatabase*)(*(long*)a);
     }
 
-    internal static global::std.NativeBlock8Layout56* InitStdIteratorNode(global::std.NativeBlock8Layout56* a, global::std.NativeBlock40Layout73* A_0, global::std.NativeBlock16Layout126* A_1)
+    internal static global::std.NativeBlock8Layout56* InitStdIteratorNode(global::std.NativeBlock8Layout56* a, global::std.NativeBlock40Layout73* _Pnode, global::std.NativeBlock16Layout126* _Plist)
     {
-        *((void**)a) = (void*)A_0;
+        *((void**)a) = (void*)_Pnode;
         return (std.NativeBlock8Layout56*)a;
     }
 
-    internal static global::std.ULongConstIterator* InitStdUlongIterator(global::std.ULongConstIterator* a, ulong* A_0, global::std._Container_base0* A_1)
+    internal static global::std.ULongConstIterator* InitStdUlongIterator(global::std.ULongConstIterator* a, ulong* _Parg, global::std._Container_base0* _Pvector)
     {
-        *(long*)a = (long)A_0;
+        *(long*)a = (long)_Parg;
         return (std.ULongConstIterator*)a;
     }
 
@@ -1203,9 +1203,9 @@ internal unsafe partial class Module1
         ReleaseRxObject((OdRxObject*)a);
     }
 
-    internal static global::std.NativeBlock8Layout28* InitStdIterator(global::std.NativeBlock8Layout28* a, global::std.NativeBlock40Layout73* A_0, global::std.NativeBlock16Layout126* A_1)
+    internal static global::std.NativeBlock8Layout28* InitStdIterator(global::std.NativeBlock8Layout28* a, global::std.NativeBlock40Layout73* _Pnode, global::std.NativeBlock16Layout126* _Plist)
     {
-        *((void**)a) = (void*)A_0;
+        *((void**)a) = (void*)_Pnode;
         return (std.NativeBlock8Layout28*)a;
     }
 
@@ -1408,7 +1408,7 @@ internal unsafe partial class Module1
         return _Ptr;
     }
 
-    internal static void AssignULongValue(global::std.ULongAllocator* __unnamed000, ulong* _Ptr, ulong* a)
+    internal static void AssignULongValue(global::std.ULongAllocator* allocator, ulong* _Ptr, ulong* a)
     {
         *(long*)_Ptr = *(long*)a;
     }

@@ -82,17 +82,17 @@ internal partial class Module1
   /// <summary>
   /// The nothrow tag is not used. The result is whatever the plain allocator returns.
   /// </summary>
-  internal static unsafe void* @new(ulong size, std.nothrow_t* __unnamed001)
+  internal static unsafe void* @new(ulong size, std.nothrow_t* nothrowTag)
   {
     return Module1.@new(size);
   }
 
-  internal static unsafe void* NewArray(ulong count, std.nothrow_t* __unnamed001)
+  internal static unsafe void* NewArray(ulong count, std.nothrow_t* nothrowTag)
   {
     return Module1.img(count);
   }
 
-  internal static unsafe void DeleteArray(void* ptr, std.nothrow_t* __unnamed001)
+  internal static unsafe void DeleteArray(void* ptr, std.nothrow_t* nothrowTag)
   {
     if (ptr != null)
     {
@@ -100,7 +100,7 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void delete(void* ptr, std.nothrow_t* __unnamed001)
+  internal static unsafe void delete(void* ptr, std.nothrow_t* nothrowTag)
   {
     if (ptr != null)
     {
@@ -108,7 +108,7 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void delete(void* p, ulong __unnamed001)
+  internal static unsafe void delete(void* p, ulong size)
   {
     if (p != null)
     {
@@ -116,7 +116,7 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void DeleteArray(void* p, ulong __unnamed001)
+  internal static unsafe void DeleteArray(void* p, ulong size)
   {
     if (p != null)
     {
@@ -124,7 +124,7 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void delete(void* ptr, ulong s, std.nothrow_t* __unnamed002)
+  internal static unsafe void delete(void* ptr, ulong s, std.nothrow_t* nothrowTag)
   {
     if (ptr != null)
     {
@@ -132,7 +132,7 @@ internal partial class Module1
     }
   }
 
-  internal static unsafe void DeleteArray(void* ptr, ulong s, std.nothrow_t* __unnamed002)
+  internal static unsafe void DeleteArray(void* ptr, ulong s, std.nothrow_t* nothrowTag)
   {
     if (ptr != null)
     {
@@ -325,9 +325,9 @@ internal partial class Module1
   {
     // The pointer is copied first and the shared buffer's count is raised after. The 16-byte
     // header sits just before the data the pointer addresses.
-    long num = *(long*)source;
-    *(long*)a = num;
-    Module1.IncrementRefCounter((OdRefCounter*) (num - 16L));
+    long data = *(long*)source;
+    *(long*)a = data;
+    Module1.IncrementRefCounter((OdRefCounter*) (data - 16L));
     return a;
   }
 
@@ -411,9 +411,9 @@ internal partial class Module1
     // Unlike the other Assign methods, this one checks for a null pointer before releasing the old
     // buffer, so an empty slot is allowed here.
     Module1.IncrementRefCounter((OdRefCounter*) (*(long*)source - 16L));
-    ulong num = (ulong) *(long*)a;
-    if (num != 0UL)
-      Module1.iux((OdRefCounter*) (num - 16UL));
+    ulong oldData = (ulong) *(long*)a;
+    if (oldData != 0UL)
+      Module1.iux((OdRefCounter*) (oldData - 16UL));
     *(long*)a = *(long*)source;
     return a;
   }
@@ -426,9 +426,9 @@ internal partial class Module1
   [SpecialName]
   internal static unsafe ViewPropsArray* CopyViewPropsArray(ViewPropsArray* a, ViewPropsArray* source)
   {
-    long num = *(long*)source;
-    *(long*)a = num;
-    Module1.IncrementRefCounter((OdRefCounter*) (num - 16L));
+    long data = *(long*)source;
+    *(long*)a = data;
+    Module1.IncrementRefCounter((OdRefCounter*) (data - 16L));
     return a;
   }
 
@@ -437,7 +437,7 @@ internal partial class Module1
     return (NPC.RegistrationObjectPointsRepository*) *(long*)a;
   }
 
-  internal static unsafe RepositoryRef* AttachObjectPointsRepository(RepositoryRef* a, NPC.RegistrationObjectPointsRepository* pObject, OdRxObjMod __unnamed001)
+  internal static unsafe RepositoryRef* AttachObjectPointsRepository(RepositoryRef* a, NPC.RegistrationObjectPointsRepository* pObject, OdRxObjMod mod)
   {
     *(long*)a = (long) pObject;
     return a;
@@ -468,9 +468,9 @@ internal partial class Module1
   [SpecialName]
   internal static unsafe EventReactorArray* CopyEventReactorArray(EventReactorArray* a, EventReactorArray* source)
   {
-    long num = *(long*)source;
-    *(long*)a = num;
-    Module1.IncrementRefCounter((OdRefCounter*) (num - 16L));
+    long data = *(long*)source;
+    *(long*)a = data;
+    Module1.IncrementRefCounter((OdRefCounter*) (data - 16L));
     return a;
   }
 
@@ -489,18 +489,18 @@ internal partial class Module1
   [SpecialName]
   internal static unsafe IntArray* CopyIntArray(IntArray* a, IntArray* source)
   {
-    long num = *(long*)source;
-    *(long*)a = num;
-    Module1.IncrementRefCounter((OdRefCounter*) (num - 16L));
+    long data = *(long*)source;
+    *(long*)a = data;
+    Module1.IncrementRefCounter((OdRefCounter*) (data - 16L));
     return a;
   }
 
   [SpecialName]
   internal static unsafe Point3dArray* CopyPoint3dArray(Point3dArray* a, Point3dArray* source)
   {
-    long num = *(long*)source;
-    *(long*)a = num;
-    Module1.IncrementRefCounter((OdRefCounter*) (num - 16L));
+    long data = *(long*)source;
+    *(long*)a = data;
+    Module1.IncrementRefCounter((OdRefCounter*) (data - 16L));
     return a;
   }
 
@@ -518,9 +518,9 @@ internal partial class Module1
   [SpecialName]
   internal static unsafe ObjectIdArray* CopyObjectIdArray(ObjectIdArray* a, ObjectIdArray* source)
   {
-    long num = *(long*)source;
-    *(long*)a = num;
-    Module1.IncrementRefCounter((OdRefCounter*) (num - 16L));
+    long data = *(long*)source;
+    *(long*)a = data;
+    Module1.IncrementRefCounter((OdRefCounter*) (data - 16L));
     return a;
   }
 
