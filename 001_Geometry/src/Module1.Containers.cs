@@ -339,38 +339,37 @@ internal unsafe partial class Module1
 
     internal static void SwapClipVertexListAPointers(global::Clipper.ClipVertexListA** _Left, global::Clipper.ClipVertexListA** _Right)
     {
-        global::Clipper.ClipVertexListA* ptr = *(global::Clipper.ClipVertexListA**)_Left;
+        global::Clipper.ClipVertexListA* ptr = *_Left;
         *(long*)_Left = *(long*)_Right;
         *(long*)_Right = (long)ptr;
     }
 
     internal static void SwapClipVertexListBPointers(global::Clipper.ClipVertexListB** _Left, global::Clipper.ClipVertexListB** _Right)
     {
-        global::Clipper.ClipVertexListB* ptr = *(global::Clipper.ClipVertexListB**)_Left;
+        global::Clipper.ClipVertexListB* ptr = *_Left;
         *(long*)_Left = *(long*)_Right;
         *(long*)_Right = (long)ptr;
     }
 
     internal static void SwapClipVertexListCPointers(global::Clipper.ClipVertexListC** _Left, global::Clipper.ClipVertexListC** _Right)
     {
-        global::Clipper.ClipVertexListC* ptr = *(global::Clipper.ClipVertexListC**)_Left;
+        global::Clipper.ClipVertexListC* ptr = *_Left;
         *(long*)_Left = *(long*)_Right;
         *(long*)_Right = (long)ptr;
     }
 
     internal static void SwapClipVertexListDPointers(global::Clipper.ClipVertexListD** _Left, global::Clipper.ClipVertexListD** _Right)
     {
-        global::Clipper.ClipVertexListD* ptr = *(global::Clipper.ClipVertexListD**)_Left;
+        global::Clipper.ClipVertexListD* ptr = *_Left;
         *(long*)_Left = *(long*)_Right;
         *(long*)_Right = (long)ptr;
     }
 
     internal static void DeallocateElementArray(global::std.VectorIterator* _Al, global::std.NativeBlock40Layout57* _Ptr)
     {
-        void* ptr = (void*)_Ptr;
         if (_Ptr != null)
         {
-            odrxFree(ptr);
+            odrxFree(_Ptr);
         }
     }
 
@@ -1189,13 +1188,13 @@ internal unsafe partial class Module1
     internal static global::std.NativeBlock8Layout56* InitStdIteratorNode(global::std.NativeBlock8Layout56* a, global::std.NativeBlock40Layout73* _Pnode, global::std.NativeBlock16Layout126* _Plist)
     {
         *((void**)a) = (void*)_Pnode;
-        return (std.NativeBlock8Layout56*)a;
+        return a;
     }
 
     internal static global::std.ULongConstIterator* InitStdUlongIterator(global::std.ULongConstIterator* a, ulong* _Parg, global::std._Container_base0* _Pvector)
     {
         *(long*)a = (long)_Parg;
-        return (std.ULongConstIterator*)a;
+        return a;
     }
 
     internal static void ReleaseDrawable(global::OdGiDrawable* a)
@@ -1206,7 +1205,7 @@ internal unsafe partial class Module1
     internal static global::std.NativeBlock8Layout28* InitStdIterator(global::std.NativeBlock8Layout28* a, global::std.NativeBlock40Layout73* _Pnode, global::std.NativeBlock16Layout126* _Plist)
     {
         *((void**)a) = (void*)_Pnode;
-        return (std.NativeBlock8Layout28*)a;
+        return a;
     }
 
     internal static void AddRefPoint2dArrayBuffer(global::Point2dArray.Buffer* a)
@@ -1242,7 +1241,7 @@ internal unsafe partial class Module1
     internal static global::std.NativeBlock8Layout102* InitStdNodeHead(global::std.NativeBlock8Layout102* a, global::std.NativeBlock40Layout73* _Pnode, global::std.NativeBlock16Layout126* _Plist)
     {
         *((void**)a) = (void*)_Pnode;
-        return (std.NativeBlock8Layout102*)a;
+        return a;
     }
 
     internal static global::std.NativeBlock16Layout126* CastToAdyFromVu(global::std.NativeBlock16Layout14* a)
@@ -1268,7 +1267,7 @@ internal unsafe partial class Module1
     internal static global::std.ULongIterator* InitStdUlongIteratorPtr(global::std.ULongIterator* a, ulong* _Parg, global::std._Container_base0* _Pvector)
     {
         *(long*)a = (long)_Parg;
-        return (std.ULongIterator*)a;
+        return a;
     }
 
     internal static void ResetUlongRange(global::std.ULongVector* a, ulong* _First, ulong* _Last)
